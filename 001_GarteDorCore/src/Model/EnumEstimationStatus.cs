@@ -1,0 +1,13 @@
+namespace GarteDor.Core.Model
+{
+	/// <summary>
+	/// Wait is 1 and is neither success nor failure.
+	/// </summary>
+	public enum EnumEstimationStatus
+	{
+		Ok = 0,
+		Wait = 1,
+		InvalidSession = 100,
+		Error = -1
+	}
+}

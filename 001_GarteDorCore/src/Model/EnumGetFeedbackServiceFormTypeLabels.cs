@@ -1,0 +1,11 @@
+namespace GarteDor.Core.Model
+{
+	using Newtonsoft.Json;
+
+	public enum EnumGetFeedbackServiceFormTypeLabels : int
+	{
+		Ok = 0,
+		InvalidSession = 100,
+		Error = -1,
+	}
+}

@@ -1,0 +1,14 @@
+namespace GarteDor.Core.Model
+{
+	using Newtonsoft.Json;
+
+    /// <summary>
+    /// Backed by short, unlike most status enums here, which are int.
+    /// </summary>
+    public enum EnumMyCallsStatus : short
+    {
+        Ok = 0,
+        InvalidSession = 100,
+        Error = -1,
+    }
+}

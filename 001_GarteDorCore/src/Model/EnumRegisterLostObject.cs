@@ -1,0 +1,17 @@
+namespace GarteDor.Core.Model
+{
+	using Newtonsoft.Json;
+
+    #region Enumerations
+
+    /// <summary>
+    /// Uses the same three codes as the other request results.
+    /// </summary>
+    public enum EnumRegisterLostObject : int
+    {
+        Ok = 0,
+        InvalidSession = 100,
+        Error = -1,
+    }
+	#endregion
+}

@@ -1,0 +1,4 @@
+namespace GarteDor.Core.Model
+{
+	using Newtonsoft.Json;
+}

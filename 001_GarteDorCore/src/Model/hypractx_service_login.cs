@@ -1,0 +1,25 @@
+namespace GarteDor.Core.Model
+{
+	using Newtonsoft.Json;
+
+    public enum EnumRegistrationStatus : int
+    {
+        Success = 0,
+        CellAlreadyUsed = 1,
+        Failed = -1, 
+    }
+
+    /// <summary>
+    /// OK is 1 here, not 0, so a zero value from an unset field never reads as success.
+    /// </summary>
+    public enum EnumLoginStatus : int
+    {
+        Failed = -1,
+        OK = 1,
+        Redirect = 2,
+        NeedUpgrade = -3,
+        Incompatible = -4,
+		ServerError = -2,
+		NoServer = -30,
+    }
+}

@@ -1,0 +1,6 @@
+namespace GarteDor.Core.Model
+{
+	using Newtonsoft.Json;
+
+
+}

@@ -1,0 +1,36 @@
+using Android.App;
+using Android.Content;
+
+using GarteDor.Core.Business;
+using GarteDor.Core.Model;
+using GarteDor.Core.Model.Cache;
+using GarteDor.Droid.Common.Receivers;
+
+namespace GarteDor.Droid.Common.Services
+{
+    [Service(Exported = false)]
+    [IntentFilter(new[] { "GarteDor.Droid.Service.SingleCallStatus" })]
+    public class SingleCallStatusService : IntentService
+    {
+        public SingleCallStatusService() : base("SingleCallStatusService")
+        {
+        }
+
+        protected override void OnHandleIntent(Intent p_intent)
+        {
+            // The intent must carry an extras bundle. A missing bundle throws here.
+            string ruid = p_intent.Extras.GetString("ruid");
+
+            handle(ruid);
+        }
+
+        private void handle(string p_reservation_uid)
+        {
+            //Indicate the start of the call
+            if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+            {
+                SingleCallStatusReceiver.BroadcastForStart(this);
+            }
+        }
+    }
+}

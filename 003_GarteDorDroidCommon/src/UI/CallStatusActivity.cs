@@ -1,0 +1,430 @@
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Gms.Maps;
+using Android.Gms.Maps.Model;
+using Android.Locations;
+using Android.OS;
+using Android.Support.Design.Widget;
+using Android.Support.V7.App;
+using Android.Support.V7.Widget;
+using Android.Views;
+using Android.Widget;
+using GarteDor.Core.Business;
+using GarteDor.Core.DB;
+using GarteDor.Core.Model;
+using GarteDor.Core.Model.Cache;
+using GarteDor.Droid.Common.Dialogs;
+using GarteDor.Droid.Common.Services;
+using GarteDor.Droid.Common.Views;
+using GarteDor.Droid.Common.Views.Maps;
+using Java.Util;
+using System;
+using System.Threading.Tasks;
+using System.Timers;
+
+namespace GarteDor.Droid.Common.UI
+{
+	/// <summary>
+	/// Portrait only; ClearTaskOnLaunch resets the task to this activity when relaunched from the
+	/// launcher.
+	/// </summary>
+	[Activity(ScreenOrientation = ScreenOrientation.Portrait, ClearTaskOnLaunch = true, NoHistory = false)]
+	public class CallsStatusActivityV2 : BaseActivity, Fragments.MyCallsFragment.IMyCallListFragment
+	{
+		private string sessionUID;
+		private string applicationId;
+
+		protected Fragments.MyCallsFragment myCallsFragment = null;
+
+
+		protected override void OnCreate(Bundle bundle)
+		{
+			base.OnCreate(bundle);
+			this.Window.AddFlags(WindowManagerFlags.KeepScreenOn);
+
+			this.SetContentView(Resource.Layout.activity_calls_status_v2);
+			setupActionBar(false);
+
+			applicationId = Intent.GetStringExtra("app_id");
+
+			this.Title = this.Resources.GetString(Resource.String.activity_title_calls_status);
+
+			myCallsFragment = FragmentManager.FindFragmentById(Resource.Id.mycalls) as Fragments.MyCallsFragment;
+			
+			BasePreferences prefService = new BasePreferences(this);
+			sessionUID = prefService.GetSessionUID();
+		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+
+		}
+
+		protected override void OnPause()
+		{
+			base.OnPause();
+		}
+
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+		}
+
+		/// <summary>
+		/// The return value is only a marker for the continuation: -1 for a failed request, 1 once
+		/// handling has been queued on the UI thread.
+		/// </summary>
+		private int OnCallsStatusCompleted(Task<MyCallsResponse> p_task)
+		{
+			// Rescheduled before inspecting the result so a failed or faulted request still leads
+			// to the next poll.
+			myCallsFragment.Reschedule();
+
+			if (p_task == null || p_task.IsFaulted || p_task.Result == null)
+			{
+				RunOnUiThread(() =>
+				{
+					if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+						myCallsFragment.HideProgress();
+
+					ShowErrorMessage(this.Resources.GetString(Resource.String.err_invalid_operation));
+				});
+				return -1;
+			}
+			MyCallsResponse l_response = p_task.Result;
+
+			RunOnUiThread(() =>
+			{
+				if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+					myCallsFragment.HideProgress();
+
+				switch (l_response.Status)
+				{
+					case EnumMyCallsStatus.OK:
+						myCallsFragment.SetCalls(l_response.Calls);
+						break;
+					case EnumMyCallsStatus.PASSENGER_NOT_FOUND:
+						MainModule.ProcessInvalidSession(this, l_response.Message);
+						// Returning here skips ShowCallsList, because the session handler leaves
+						// this screen.
+						return;
+					case EnumMyCallsStatus.NOT_OK:
+						ShowErrorMessage(l_response.Message);
+						// On NOT_OK the old list is replaced with an empty one so stale requests
+						// are not shown beside the error.
+						myCallsFragment.SetCalls(new System.Collections.Generic.List<Call>());
+						break;
+				}
+
+				myCallsFragment.ShowCallsList();
+			});
+			return 1;
+		}
+
+		public void GetSelectedCallFromServer(string p_reservation_uid, string p_application_id)
+		{
+			BasePreferences prefService = new BasePreferences(this);
+			string l_session_uid = prefService.GetSessionUID();
+
+			ShowProgress(Resource.String.msg_retrieving_reservation);
+			new GetCall(l_session_uid, p_reservation_uid, p_application_id, Locale.Default.Language).Start(null, onGetCallComplete);
+		}
+
+		private void onGetCallComplete(Task<GetCallResponse> p_task)
+		{
+			if (p_task.IsFaulted || p_task.Result == null)
+			{
+				onGetCallFailed(Resources.GetString(Resource.String.err_internal_error));
+				return;
+			}
+			GetCallResponse l_response = p_task.Result;
+			switch (l_response.Status)
+			{
+				case EnumGetCallXXXXStatus.OK:
+					// The reservation id is taken from the server's copy of the call, not from the
+					// tapped item.
+					string l_reservation_uid = l_response.Call.ReservationUID;
+					Core.Common.Data.CallItem l_call = new Core.Common.Data.CallItem(l_response.Call);
+					onGetCallSuccessed(l_call, l_reservation_uid);
+					break;
+				case EnumGetCallXXXXStatus.PASSENGER_NOT_FOUND:
+					MainModule.ProcessInvalidSession(this, l_response.Message);
+					break;
+				case EnumGetCallXXXXStatus.NOT_OK:
+					onGetCallFailed(l_response.Message);
+					break;
+			}
+		}
+
+		private void onGetCallSuccessed(Core.Common.Data.CallItem p_call, string p_reservation_uid)
+		{
+			RunOnUiThread(() =>
+			{
+				HideProgress();
+
+				// service info from db
+				string l_service_name;
+				bool l_map_show_service_icon;
+				float l_map_zoom_level =
+					DBManager.GetServiceMapZoomAndServiceName(p_call.ServiceId, out l_service_name, out l_map_show_service_icon);
+
+				// call info for status activity
+				Core.Common.Data.CallItemForStatus l_call_item =
+					new Core.Common.Data.CallItemForStatus(l_service_name, l_map_zoom_level, p_reservation_uid, l_map_show_service_icon, p_call);
+
+				CallStatusActivity.Show(this, l_call_item);
+			});
+		}
+
+		private void onGetCallFailed(string p_message)
+		{
+			RunOnUiThread(() =>
+			{
+				HideProgress();
+				Toast.MakeText(this, p_message, ToastLength.Long).Show();
+			});
+		}
+
+		/// <summary>
+		/// Called by the fragment's timer, possibly off the UI thread, so view work is posted with
+		/// RunOnUiThread while the request starts directly.
+		/// </summary>
+		void Fragments.MyCallsFragment.IMyCallListFragment.OnTick()
+		{
+			if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+				RunOnUiThread(() =>
+				{
+					myCallsFragment.ShowProgress();
+					ClearErrorMessage();
+				});
+
+			new MyCalls(sessionUID, Locale.Default.Language).Start(null, OnCallsStatusCompleted);
+		}
+
+		void Fragments.MyCallsFragment.IMyCallListFragment.OnItemClick(string p_reservation_uid)
+		{
+			GetSelectedCallFromServer(p_reservation_uid, applicationId);
+		}
+	}
+
+	[Activity(ScreenOrientation = ScreenOrientation.Portrait, ClearTaskOnLaunch = true, NoHistory = false)]
+	public class CallsStatusActivity : BaseActivity
+	{
+		/// <summary>
+		/// One-shot timer (AutoReset false): each completed request restarts it, so polls never
+		/// overlap and the gap is measured from the last reply.
+		/// </summary>
+		private System.Timers.Timer timer;
+		private CallsStatusAdapterV2 adapter;
+		private RecyclerView recyclerView;
+		private TextView emptyView;
+		private ProgressBar progress;
+
+		private string sessionUID;
+		private string applicationId;
+
+		protected override void OnCreate(Bundle bundle)
+		{
+			base.OnCreate(bundle);
+			this.Window.AddFlags(WindowManagerFlags.KeepScreenOn);
+
+			this.SetContentView(Resource.Layout.activity_calls_status);
+			setupActionBar(false);
+
+			applicationId = Intent.GetStringExtra("app_id");
+
+			this.Title = this.Resources.GetString(Resource.String.activity_title_calls_status);
+
+			emptyView = FindViewById<TextView>(Resource.Id.empty);
+			initRecyclerView();
+
+			progress = FindViewById<ProgressBar>(Resource.Id.progress);
+
+			BasePreferences prefService = new BasePreferences(this);
+			sessionUID = prefService.GetSessionUID();
+		}
+
+		private void initRecyclerView()
+		{
+			recyclerView = FindViewById<RecyclerView>(Resource.Id.recycler_view);
+			recyclerView.SetLayoutManager(new LinearLayoutManager(this, LinearLayoutManager.Vertical, false));
+			adapter = new CallsStatusAdapterV2(this, new System.Collections.Generic.List<Call>(), OnItemClick);
+			recyclerView.SetAdapter(adapter);
+		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+
+			// The timer is created once and kept across pauses; each resume polls immediately
+			// instead of waiting a full interval.
+			if (timer == null)
+			{
+				timer = new System.Timers.Timer();
+				timer.Interval = AppSettings.IntervalMultipleCallsStatus;
+				timer.Elapsed += OnTick;
+				timer.AutoReset = false;
+			}
+			// Passing null sender and args is fine because OnTick ignores both.
+			OnTick(null, null);
+		}
+
+		protected override void OnPause()
+		{
+			base.OnPause();
+			// Stop only halts a pending tick; a request already in flight will call Start again
+			// when it completes, even while paused.
+			if (timer != null)
+				timer.Stop();
+		}
+
+		protected override void OnDestroy()
+		{
+			if (timer != null)
+				timer.Close();
+			base.OnDestroy();
+		}
+
+		private void OnTick(object sender, ElapsedEventArgs e)
+		{
+			if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+				RunOnUiThread(() =>
+				{
+					progress.Visibility = ViewStates.Visible;
+					ClearErrorMessage();
+				});
+
+			new MyCalls(sessionUID, Locale.Default.Language).Start(null, OnCallsStatusCompleted);
+		}
+
+		private void OnItemClick(int p_position)
+		{
+			// The position comes from the adapter's current list; a refresh replaces that list, so
+			// the index is read at click time.
+			Call l_selecteItem = adapter.Calls[p_position];
+			if (l_selecteItem != null)
+			{
+				GetSelectedCallFromServer(l_selecteItem.ReservationUID, applicationId);
+			}
+		}
+
+		private int OnCallsStatusCompleted(Task<MyCallsResponse> p_task)
+		{
+			// Restarting first keeps polling alive whatever the outcome, including a faulted task.
+			timer.Start();
+
+			if (p_task == null || p_task.IsFaulted || p_task.Result == null)
+			{
+				RunOnUiThread(() =>
+				{
+					if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+						progress.Visibility = ViewStates.Invisible;
+
+					ShowErrorMessage(this.Resources.GetString(Resource.String.err_invalid_operation));
+				});
+				return -1;
+			}
+			MyCallsResponse l_response = p_task.Result;
+
+			RunOnUiThread(() =>
+			{
+				if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+					progress.Visibility = ViewStates.Invisible;
+
+				switch (l_response.Status)
+				{
+					case EnumMyCallsStatus.OK:
+						adapter.Calls = l_response.Calls;
+						adapter.NotifyDataSetChanged();
+						break;
+					case EnumMyCallsStatus.PASSENGER_NOT_FOUND:
+						MainModule.ProcessInvalidSession(this, l_response.Message);
+						// The session handler takes over, so the list stays as it was and the
+						// visibility switch below is skipped.
+						return;
+					case EnumMyCallsStatus.NOT_OK:
+						ShowErrorMessage(l_response.Message);
+						adapter.Calls = new System.Collections.Generic.List<Call>();
+						adapter.NotifyDataSetChanged();
+						break;
+				}
+
+				// On the first reply the empty placeholder gives way to the list, even when the
+				// list is empty.
+				if (recyclerView.Visibility != ViewStates.Visible)
+				{
+					recyclerView.Visibility = ViewStates.Visible;
+					emptyView.Visibility = ViewStates.Gone;
+				}
+			});
+			return 1;
+		}
+
+		public void GetSelectedCallFromServer(string p_reservation_uid, string p_application_id)
+		{
+			BasePreferences prefService = new BasePreferences(this);
+			string l_session_uid = prefService.GetSessionUID();
+
+			ShowProgress(Resource.String.msg_retrieving_reservation);
+			new GetCall(l_session_uid, p_reservation_uid, p_application_id, Locale.Default.Language).Start(null, onGetCallComplete);
+		}
+
+		private void onGetCallComplete(Task<GetCallResponse> p_task)
+		{
+			if (p_task.IsFaulted || p_task.Result == null)
+			{
+				onGetCallFailed(Resources.GetString(Resource.String.err_internal_error));
+				return;
+			}
+			GetCallResponse l_response = p_task.Result;
+			switch (l_response.Status)
+			{
+				case EnumGetCallXXXXStatus.OK:
+					string l_reservation_uid = l_response.Call.ReservationUID;
+					Core.Common.Data.CallItem l_call = new Core.Common.Data.CallItem(l_response.Call);
+					onGetCallSuccessed(l_call, l_reservation_uid);
+					break;
+				case EnumGetCallXXXXStatus.PASSENGER_NOT_FOUND:
+					MainModule.ProcessInvalidSession(this, l_response.Message);
+					break;
+				case EnumGetCallXXXXStatus.NOT_OK:
+					onGetCallFailed(l_response.Message);
+					break;
+			}
+		}
+
+		private void onGetCallSuccessed(Core.Common.Data.CallItem p_call, string p_reservation_uid)
+		{
+			RunOnUiThread(() =>
+			{
+				HideProgress();
+
+				// service info from db
+				string l_service_name;
+				bool l_map_show_service_icon;
+				// Zoom, service name and icon flag come from the local database by the call's
+				// service id, not from the server reply.
+				float l_map_zoom_level = 
+					DBManager.GetServiceMapZoomAndServiceName(p_call.ServiceId, out l_service_name, out l_map_show_service_icon);
+
+				// call info for status activity
+				Core.Common.Data.CallItemForStatus l_call_item =
+					new Core.Common.Data.CallItemForStatus(l_service_name, l_map_zoom_level, p_reservation_uid, l_map_show_service_icon, p_call);
+
+				CallStatusActivity.Show(this, l_call_item);
+			});
+		}
+
+		private void onGetCallFailed(string p_message)
+		{
+			RunOnUiThread(() =>
+			{
+				HideProgress();
+				Toast.MakeText(this, p_message, ToastLength.Long).Show();
+			});
+		}
+
+	}
+}
