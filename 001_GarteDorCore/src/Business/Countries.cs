@@ -15,7 +15,7 @@ namespace GarteDor.Core.Business
         {
         }
 
-        public EnumGetCountriesStatus Start(Action<Exception> loggerAction)
+        public EnumGetCountriesStatus Start(Action<Exception> loggerAction = null)
         {
             MobileClientProxy l_proxy = new MobileClientProxy(loggerAction);
 

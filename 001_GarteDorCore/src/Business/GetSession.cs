@@ -16,7 +16,7 @@ namespace GarteDor.Core.Business
             this.cellUID = p_cell_uid;
         }
 
-        public GetSessionResponse Start(Action<Exception> loggerAction)
+        public GetSessionResponse Start(Action<Exception> loggerAction = null)
         {
             MobileClientProxy l_proxy = new MobileClientProxy(loggerAction);
 

@@ -20,7 +20,7 @@ namespace GarteDor.Core.Business
         /// The continuation ignores the outcome, so nothing reaches the caller. Only the proxy
         /// logger can see errors.
         /// </summary>
-        public void Start(Action<Exception> p_logger_action)
+        public void Start(Action<Exception> p_logger_action = null)
         {
             MobileClientProxy l_proxy = new MobileClientProxy(p_logger_action);
 

@@ -24,7 +24,7 @@ namespace GarteDor.Core.Business
         /// Blocks until the service answers. Any application code other than HT or HE throws before
         /// a request is sent.
         /// </summary>
-        public EnumGetCustomerServiceUrlStatus Start(Action<Exception> loggerAction)
+        public EnumGetCustomerServiceUrlStatus Start(Action<Exception> loggerAction = null)
         {
             GetCustomerServiceUrlResponse l_response = null;
 

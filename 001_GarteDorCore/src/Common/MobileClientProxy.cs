@@ -1,6 +1,6 @@
 using GarteDor.Core.Common;
 using GarteDor.Core.Model;
-using GarteDor.Core.Model.Cache;
+using static GarteDor.Core.Model.Cache;
 using Newtonsoft.Json;
 using System;
 using System.Net.Http;

@@ -265,7 +265,7 @@ namespace GarteDor.Core.DB
             }
         }
         /// <summary>
-        /// The name looked up is the C# type name, checked against sqlite_master. A table with no
+        /// The name looked up is the mapped table name, checked against sqlite_master. A table with no
         /// row there gives null.
         /// </summary>
         public static bool TableExists<T>(SQLiteConnection p_cn = null)
@@ -276,7 +276,7 @@ namespace GarteDor.Core.DB
                 cn = (p_cn == null) ? GetConnection() : p_cn;
                 
                 string query = string.Format("select [name] from [sqlite_master] where [type]='table' and name=?");
-                return cn.CreateCommand(query, typeof(T).Name.ToString()).ExecuteScalar<string>() != null;
+                return cn.CreateCommand(query, cn.GetMapping<T>().TableName).ExecuteScalar<string>() != null;
             }
             finally
             {

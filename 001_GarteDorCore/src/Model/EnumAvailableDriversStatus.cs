@@ -10,5 +10,10 @@ namespace GarteDor.Core.Model
 		InvalidSession = 100,
 		Error = -1,
 		TooMuchRequests = -2
+		// The screens use these names for the same codes.
+		, NewServiceUrl = Redirect
+		, Exception = Error
+		// A code of its own, since the screen has a branch for it beside Exception.
+		, ConfigurationFileNotFound = -3
 	}
 }

@@ -9,5 +9,10 @@ namespace GarteDor.Core.Model
 		AllowImmediate = 0,
 		AllowReservation = 1,
 		AllowBoth = 2
+		// The screens use these names for the same codes.
+		, Ignored = None
+		, NowOnly = AllowImmediate
+		, ScheduleOnly = AllowReservation
+		, NowOrSchedule = AllowBoth
 	}
 }

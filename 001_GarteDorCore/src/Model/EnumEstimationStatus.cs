@@ -9,5 +9,13 @@ namespace GarteDor.Core.Model
 		Wait = 1,
 		InvalidSession = 100,
 		Error = -1
+		// The screens use these names for the same codes.
+		, OK = Ok
+		, WAIT = Wait
+		, PASSENGER_NOT_FOUND = InvalidSession
+		, NOT_OK = Error
+		, Successeded = Ok
+		, Waiting = Wait
+		, Failed = Error
 	}
 }

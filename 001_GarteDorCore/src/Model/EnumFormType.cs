@@ -13,5 +13,10 @@ namespace GarteDor.Core.Model
         Phone = 3,
         DialogFeedback = 4,
         Debug = 200,
+        // The screens use these names for the same codes.
+        HTTaxi = Map,
+        CarCall = Map,
+        CallForm = Phone,
+        FeedbackForm = DialogFeedback,
     }
 }

@@ -7,5 +7,8 @@ namespace GarteDor.Core.Model
 		Ok = 0,
 		InvalidSession = 100,
 		Error = -1,
+		// The screens use these names for the same codes.
+		OK = Ok,
+		ErrorMessage = Error,
 	}
 }

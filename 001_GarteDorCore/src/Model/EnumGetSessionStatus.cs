@@ -11,5 +11,7 @@ namespace GarteDor.Core.Model
         Success = 0,
         Error = -1,
         Invalid = -10,
+        // The screens use these names for the same codes.
+        Ok = Success,
     }
 }

@@ -16,6 +16,13 @@ namespace GarteDor.Core.Model
 		Estimate = 4,
 		ShowServices = 5,
 		Debug = 6,
+		// The screens use these names for the same codes.
+		AddressesExpanded = ShowOptions,
+		AddressesCollapsed = HideOptions,
+		Call = Order,
+		ShowCallState = MyOrders,
+		Settings = ShowServices,
+		GoToServiceOptions = ShowServices,
 	}
 	#endregion
 }

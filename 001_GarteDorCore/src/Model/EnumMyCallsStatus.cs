@@ -10,5 +10,9 @@ namespace GarteDor.Core.Model
         Ok = 0,
         InvalidSession = 100,
         Error = -1,
+        // The screens use these names for the same codes.
+        OK = Ok,
+        PASSENGER_NOT_FOUND = InvalidSession,
+        NOT_OK = Error,
     }
 }

@@ -12,6 +12,9 @@ namespace GarteDor.Core.Model
         Ok = 0,
         InvalidSession = 100,
         Error = -1,
+        // The screens use these names for the same codes.
+        OK = Ok,
+        ErrorMessage = Error,
     }
 	#endregion
 

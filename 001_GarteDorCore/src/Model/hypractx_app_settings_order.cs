@@ -29,5 +29,10 @@ namespace GarteDor.Core.Model
         NotApplicable = -1,
         Optional = 0,
         Mandatory = 1,
+        // The screens use these names for the same codes.
+        YesRequired = Mandatory,
+        Required = Mandatory,
+        SkipIt = NotApplicable,
+        NoNeed = NotApplicable,
     }
 }

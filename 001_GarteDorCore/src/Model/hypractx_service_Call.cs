@@ -22,6 +22,10 @@ namespace GarteDor.Core.Model
         Ok = 0, 
         InvalidSession = 100,
         Error = -1,
+        // The screens use these names for the same codes.
+        OK = Ok,
+        PASSENGER_NOT_FOUND = InvalidSession,
+        NOT_OK = Error,
     }
 
     public enum EnumHeartbeatStatus : int
@@ -29,5 +33,19 @@ namespace GarteDor.Core.Model
         Success = 0,
         InvalidSession = 100,
         Error = -1,
+    }
+
+    /// <summary>
+    /// Body of the heartbeat action; no screen sends it, so no field is known.
+    /// </summary>
+    public class HeartbeatRequest
+    {
+    }
+
+    /// <summary>
+    /// Carries only status and message.
+    /// </summary>
+    public class HeartbeatResponse : BaseResponse<EnumHeartbeatStatus>
+    {
     }
 }

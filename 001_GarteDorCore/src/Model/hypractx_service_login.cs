@@ -7,6 +7,9 @@ namespace GarteDor.Core.Model
         Success = 0,
         CellAlreadyUsed = 1,
         Failed = -1, 
+        // The screens use these names for the same codes.
+        NotValidApplication = Failed,
+        ServerError = Failed,
     }
 
     /// <summary>
@@ -21,5 +24,19 @@ namespace GarteDor.Core.Model
         Incompatible = -4,
 		ServerError = -2,
 		NoServer = -30,
+    }
+
+    /// <summary>
+    /// Body of the enterprise login action; no screen sends it, so no field is known.
+    /// </summary>
+    public class LoginRequest
+    {
+    }
+
+    /// <summary>
+    /// Carries only status and message.
+    /// </summary>
+    public class LoginResponse : BaseResponse<EnumLoginStatus>
+    {
     }
 }

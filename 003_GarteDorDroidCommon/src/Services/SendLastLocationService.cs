@@ -33,8 +33,8 @@ namespace GarteDor.Droid.Common.Services
 
         private void handle(string p_session_uid, Location p_location, string source)
         {
-            // GpsLocation takes speed before accuracy, the reverse of SetLocation's order.
-            GpsLocation loc = new GpsLocation(p_location.Latitude, p_location.Longitude, p_location.Speed, p_location.Accuracy, p_location.Time);
+            // GpsLocation takes accuracy before speed, the same order as SetLocation.
+            GpsLocation loc = new GpsLocation(p_location.Latitude, p_location.Longitude, p_location.Accuracy, p_location.Speed, p_location.Time);
 
             new SendLastLocation(p_session_uid, source, loc).Start();
         }
