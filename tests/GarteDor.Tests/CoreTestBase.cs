@@ -13,17 +13,17 @@ namespace GarteDor.Tests
         protected const string DispatchUrl = "http://127.0.0.1:5080/dispatch";
         protected readonly string Folder = Path.Combine(Path.GetTempPath(), "gartedor-test-" + Guid.NewGuid().ToString("N"));
 
-        protected CoreTestBase()
+        protected CoreTestBase(string p_dispatch_url = DispatchUrl)
         {
             Directory.CreateDirectory(Folder);
             Cache.ResetAppSettings();
             Cache.Addresses = null;
             Cache.Services.InvalidateServiceUrl();
             Cache.Services.InvalidateServiceDispatchUrl();
-            Operations.InitDatabase(Folder, DispatchUrl);
+            Operations.InitDatabase(Folder, p_dispatch_url);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Directory.Delete(Folder, true);
         }

@@ -206,5 +206,17 @@ namespace GarteDor.Core.Model
     {
         [JsonProperty("a")]
         public string ReservationUID { get; set; }
+
+        /// <summary>
+        /// The vehicle sent to the pickup and where it is now; null while none is assigned.
+        /// </summary>
+        [JsonProperty("b")]
+        public VehicleInfoForMap Vehicle { get; set; }
+
+        /// <summary>
+        /// Minutes before the vehicle reaches the pickup; 0 once it is there.
+        /// </summary>
+        [JsonProperty("c")]
+        public int MinutesAway { get; set; }
     }
 }
