@@ -41,12 +41,12 @@ namespace GarteDor.Droid.Ht
     public class MainApp : BaseApplication
     {
         /// <summary>
-        /// Android creates the application through this JNI constructor, so the dispatch address is
-        /// set before any activity runs.
+        /// Android creates the application through this JNI constructor, so the dispatch address
+        /// (GARTEDOR_DISPATCH_URL, else Consts) is set before any activity runs.
         /// </summary>
         public MainApp( System.IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer ) : base( javaReference, transfer )
         {
-            ServiceDispatchUrl = Consts.ServiceDispatchUrl;
+            ServiceDispatchUrl = System.Environment.GetEnvironmentVariable("GARTEDOR_DISPATCH_URL") ?? Consts.ServiceDispatchUrl;
         }
     }
 }

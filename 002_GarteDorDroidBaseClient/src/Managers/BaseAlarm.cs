@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using GarteDor.Core.Model.Cache;
 using System;
 
 namespace GarteDor.Droid.BaseClient.Managers

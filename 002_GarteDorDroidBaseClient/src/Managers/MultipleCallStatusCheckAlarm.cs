@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using GarteDor.Core.Model.Cache;
+using static GarteDor.Core.Model.Cache;
 using GarteDor.Droid.Common.Services;
 
 namespace GarteDor.Droid.BaseClient.Managers

@@ -3,7 +3,7 @@ using Android.Content;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using GarteDor.Core.Model.Cache;
+using static GarteDor.Core.Model.Cache;
 using GarteDor.Droid.Common.Services;
 
 namespace GarteDor.Droid.BaseClient.Managers

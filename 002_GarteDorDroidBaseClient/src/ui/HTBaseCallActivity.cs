@@ -138,7 +138,7 @@ namespace GarteDor.Droid.BaseClient.ui
         {
             // The callback is passed to MainModule.CheckIfGpsActivated and, when invoked, opens
             // the dashboard with a left/right slide animation.
-            return MainModule.CheckIfGpsActivated(this, (p_context, ig) =>
+            return Common.MainModule.CheckIfGpsActivated(this, (p_context, ig) =>
             {
                 StartDashboardActivity(this, true, true, Resource.Animation.in_from_left, Resource.Animation.out_to_right);
                 return true;
@@ -412,7 +412,7 @@ namespace GarteDor.Droid.BaseClient.ui
                         // arg.Result throws if geocoding faulted; the catch below turns that into
                         // the same error toast.
                         if (arg.Result.Any()) {
-                            string l_src_address = MainModule.CreateFormattedAddressFromAddress(arg.Result[0]);
+                            string l_src_address = Common.MainModule.CreateFormattedAddressFromAddress(arg.Result[0]);
 
                             RunOnUiThread(() => {
                                 this.fragmentServiceMap.SourceAddress = l_src_address;
@@ -516,7 +516,7 @@ namespace GarteDor.Droid.BaseClient.ui
                             break;
 
                         case EnumAvailableDriversStatus.InvalidSession:
-                            MainModule.ProcessInvalidSession(this, p_task.Result.Message);
+                            Common.MainModule.ProcessInvalidSession(this, p_task.Result.Message);
                             break;
 
                         case EnumAvailableDriversStatus.ConfigurationFileNotFound:
@@ -548,7 +548,7 @@ namespace GarteDor.Droid.BaseClient.ui
             switch (p_service.Form)
             {
                 default:
-                    MainModule.AskUpgradeApplication(this);
+                    Common.MainModule.AskUpgradeApplication(this);
                     break;
 
                 case EnumFormType.HTTaxi:

@@ -6,7 +6,6 @@ using GarteDor.Core.Model;
 using Android.Widget;
 using GarteDor.Droid.Common.UI;
 using Android.OS;
-using GarteDor.Core.Model.Cache;
 using GarteDor.Droid.Common.Receivers;
 using GarteDor.Droid.Common.Utility;
 using GarteDor.Droid.Common;
@@ -32,7 +31,7 @@ namespace GarteDor.Droid.BaseClient.ui
 
 			// Without accepted terms the checks stop here. The activity finishes, but the receiver
 			// is still created below, so OnResume may still start the data request.
-			if (AppSettings.AcceptTerms != 1)
+			if (Cache.AppSettings.AcceptTerms != 1)
 			{
 				showTermOfUseActivity();
 				Finish();
@@ -82,7 +81,7 @@ namespace GarteDor.Droid.BaseClient.ui
 				case (int)EnumApplicationState.NotRegistred:
 					{
 						var l_error = this.Resources.GetString(Resource.String.err_invalid_session);
-						MainModule.ProcessInvalidSession(this, l_error);
+						Common.MainModule.ProcessInvalidSession(this, l_error);
 					}
 					break;
 
@@ -149,7 +148,7 @@ namespace GarteDor.Droid.BaseClient.ui
 			// screen.
 			if (p_status == 100)
 			{
-				MainModule.ProcessInvalidSession(this, this.Resources.GetString(Resource.String.err_invalid_session));
+				Common.MainModule.ProcessInvalidSession(this, this.Resources.GetString(Resource.String.err_invalid_session));
 				return;
 			}
 

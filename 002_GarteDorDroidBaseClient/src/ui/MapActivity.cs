@@ -6,7 +6,6 @@ using Android.Widget;
 using Android.Gms.Maps;
 using Android.Gms.Maps.Model;
 using GarteDor.Droid.Common;
-using GarteDor.Core.Utils;
 using GarteDor.Droid.Common.UI;
 using Java.Net;
 using Android.Views.Animations;

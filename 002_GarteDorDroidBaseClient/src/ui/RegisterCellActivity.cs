@@ -25,9 +25,6 @@ using Java.Util;
 using Core = GarteDor.Core;
 using Android.Webkit;
 using GarteDor.Core.DB;
-using GarteDor.Core.Model.Cache;
-using GarteDor.Droid.BaseClient.Receivers;
-using GarteDor.Droid.Common.ui.CallResult;
 using Object = Java.Lang.Object;
 
 
@@ -512,7 +509,7 @@ namespace GarteDor.Droid.BaseClient.ui
 				Uri l_result;
 				// Builds the page address from the site root with language, platform and app
 				// version in the query; a URL that is not absolute loads nothing.
-				if (Uri.TryCreate(AppSettings.WebSiteUrl, UriKind.Absolute, out l_result))
+				if (Uri.TryCreate(Core.Model.Cache.AppSettings.WebSiteUrl, UriKind.Absolute, out l_result))
 				{
 					// Because the path starts with a slash, it replaces any path already in
 					// WebSiteUrl.

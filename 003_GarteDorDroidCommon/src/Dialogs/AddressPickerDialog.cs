@@ -14,7 +14,6 @@ using GarteDor.Core.Model;
 using GarteDor.Droid.Common.Utility;
 using GarteDor.Droid.Common.Views;
 using GarteDor.Droid.Common;
-using GarteDor.Droid.Shared;
 using Cache = GarteDor.Core.Model.Cache;
 using Java.Util;
 

@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
-using GarteDor.Droid.Shared;
 
 namespace GarteDor.Droid.Common.Dialogs
 {

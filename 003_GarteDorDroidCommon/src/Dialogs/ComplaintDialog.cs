@@ -9,7 +9,6 @@ using Android.Widget;
 using GarteDor.Core.Business;
 using GarteDor.Core.Model;
 using GarteDor.Droid.Common.Utility;
-using GarteDor.Droid.Shared;
 using Android.App;
 using GarteDor.Droid.Common;
 using Java.Util;

@@ -6,7 +6,6 @@ using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
 using GarteDor.Droid.Common.Adapters;
-using GarteDor.Droid.Shared;
 using Java.Util;
 
 namespace GarteDor.Droid.Common.Dialogs

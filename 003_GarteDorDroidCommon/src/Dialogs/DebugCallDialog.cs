@@ -11,9 +11,7 @@ using Android.Widget;
 using GarteDor.Core.Business;
 using GarteDor.Core.Common.Data;
 using GarteDor.Core.Model;
-using GarteDor.Core.Model.Cache;
 using GarteDor.Droid.Common.Dialogs;
-using GarteDor.Droid.Shared;
 using Java.Util;
 using Cache = GarteDor.Core.Model.Cache;
 
@@ -45,7 +43,7 @@ namespace GarteDor.Droid.Common.Dialogs
             this.call = p_call;
             this.applicationId = p_application_id;
             // The service URL is read once when the dialog is created.
-            this.serviceUrl = Services.GetServiceUrl();
+            this.serviceUrl = Cache.Services.GetServiceUrl();
             this.serviceName = p_service_name;
             this.callback = p_callback;
             this.vehicleAndPayments = p_vehicle_and_payments;

@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.OS;
 using Android.Webkit;
-using GarteDor.Droid.Shared;
 
 namespace GarteDor.Droid.Common.Dialogs
 {

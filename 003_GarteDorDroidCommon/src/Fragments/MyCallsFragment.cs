@@ -13,11 +13,9 @@ using Android.Support.V4.Content;
 using Android.Widget;
 using GarteDor.Core.Model;
 using GarteDor.Droid.Common.UI;
-using GarteDor.Droid.Common.Views.Custom.SlidingPanel;
 using Android.Support.V7.Widget;
 using Android.Text;
 using Android.Graphics;
-using GarteDor.Core.Model.Cache;
 using GarteDor.Droid.Common.Dialogs;
 using GarteDor.Core.Interfaces;
 using System.Collections.Concurrent;
@@ -90,7 +88,7 @@ namespace GarteDor.Droid.Common.Fragments
             if (timer == null)
             {
                 timer = new System.Timers.Timer();
-                timer.Interval = AppSettings.IntervalMultipleCallsStatus;
+                timer.Interval = Cache.AppSettings.IntervalMultipleCallsStatus;
                 timer.Elapsed += onTick;
                 // With AutoReset false a slow refresh cannot overlap the next tick; the next tick
                 // starts only when Reschedule is called.

@@ -7,12 +7,9 @@ using Android.Views;
 using Android.OS;
 using Android.Support.V4.App;
 using Android.Widget;
-using GarteDor.Core.Exceptions;
 using GarteDor.Core.Model;
 using Java.Util;
-using GarteDor.Droid.Common.UI.Adapter;
 using GarteDor.Core.Business;
-using GarteDor.Core.Model.Cache;
 using GarteDor.Core.Interfaces;
 
 namespace GarteDor.Droid.Common.Fragments

@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Support.V7.Widget;
-using GarteDor.Droid.Common.UI.Adapter;
 using System.Collections.Generic;
 using GarteDor.Core.Model;
 using GarteDor.Core.Business;
@@ -16,7 +15,6 @@ using Android.Widget;
 using Android.Support.V4.View;
 using Android.Graphics;
 using GarteDor.Droid.Common.Data;
-using GarteDor.Core.Exceptions;
 
 namespace GarteDor.Droid.Common.Fragments
 {

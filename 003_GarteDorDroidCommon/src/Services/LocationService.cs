@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Util;
 using GarteDor.Core.Business;
 using GarteDor.Core.Model;
-using GarteDor.Core.Model.Cache;
 using GarteDor.Droid.Common.Receivers;
 using GarteDor.Droid.Common.UI;
 
@@ -103,8 +102,8 @@ namespace GarteDor.Droid.Common.Services
             // AppSettings supplies the minimum time, in milliseconds, and the minimum distance, in
             // metres, between updates. Callbacks arrive on the looper of the calling thread.
             locationManager.RequestLocationUpdates(locationProvider
-                                                   , (long)AppSettings.LocationUpdateInterval
-                                                   , (float)AppSettings.LocationUpdateDistance
+                                                   , (long)Cache.AppSettings.LocationUpdateInterval
+                                                   , (float)Cache.AppSettings.LocationUpdateDistance
                                                    , this);
 
             RequestUpdates = true;

@@ -3,7 +3,6 @@ using Android.Content;
 
 using GarteDor.Core.Business;
 using GarteDor.Core.Model;
-using GarteDor.Core.Model.Cache;
 using GarteDor.Droid.Common.Receivers;
 
 namespace GarteDor.Droid.Common.Services
@@ -27,7 +26,7 @@ namespace GarteDor.Droid.Common.Services
         private void handle(string p_reservation_uid)
         {
             //Indicate the start of the call
-            if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+            if (Cache.AppSettings.ShowProgressOnCheckCallStatus == 1)
             {
                 SingleCallStatusReceiver.BroadcastForStart(this);
             }

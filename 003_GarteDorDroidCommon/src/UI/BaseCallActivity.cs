@@ -16,7 +16,6 @@ using Android.Views;
 using Android.Widget;
 using GarteDor.Core.Business;
 using GarteDor.Core.Common.Data;
-using GarteDor.Core.Common.Location;
 using GarteDor.Core.DB;
 using GarteDor.Core.Model;
 using GarteDor.Droid.Common.Data;
@@ -55,6 +54,7 @@ namespace GarteDor.Droid.Common.UI
 
 		public virtual void OnPickupChanged(string p_address, LatLng p_position, bool p_update_camera_position) { }
 		public virtual void OnDropChanged(string p_address, LatLng p_position) { }
+		public virtual void ResolveLocation(double p_latitude, double p_longitude, bool p_update_map_target) { }
 
 		protected virtual bool CheckGPS()
 		{

@@ -13,7 +13,6 @@ using Android.Widget;
 using GarteDor.Core.Business;
 using GarteDor.Core.DB;
 using GarteDor.Core.Model;
-using GarteDor.Core.Model.Cache;
 using GarteDor.Droid.Common.Dialogs;
 using GarteDor.Droid.Common.Services;
 using GarteDor.Droid.Common.Views;
@@ -86,7 +85,7 @@ namespace GarteDor.Droid.Common.UI
 			{
 				RunOnUiThread(() =>
 				{
-					if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+					if (Cache.AppSettings.ShowProgressOnCheckCallStatus == 1)
 						myCallsFragment.HideProgress();
 
 					ShowErrorMessage(this.Resources.GetString(Resource.String.err_invalid_operation));
@@ -97,7 +96,7 @@ namespace GarteDor.Droid.Common.UI
 
 			RunOnUiThread(() =>
 			{
-				if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+				if (Cache.AppSettings.ShowProgressOnCheckCallStatus == 1)
 					myCallsFragment.HideProgress();
 
 				switch (l_response.Status)
@@ -193,7 +192,7 @@ namespace GarteDor.Droid.Common.UI
 		/// </summary>
 		void Fragments.MyCallsFragment.IMyCallListFragment.OnTick()
 		{
-			if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+			if (Cache.AppSettings.ShowProgressOnCheckCallStatus == 1)
 				RunOnUiThread(() =>
 				{
 					myCallsFragment.ShowProgress();
@@ -263,7 +262,7 @@ namespace GarteDor.Droid.Common.UI
 			if (timer == null)
 			{
 				timer = new System.Timers.Timer();
-				timer.Interval = AppSettings.IntervalMultipleCallsStatus;
+				timer.Interval = Cache.AppSettings.IntervalMultipleCallsStatus;
 				timer.Elapsed += OnTick;
 				timer.AutoReset = false;
 			}
@@ -289,7 +288,7 @@ namespace GarteDor.Droid.Common.UI
 
 		private void OnTick(object sender, ElapsedEventArgs e)
 		{
-			if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+			if (Cache.AppSettings.ShowProgressOnCheckCallStatus == 1)
 				RunOnUiThread(() =>
 				{
 					progress.Visibility = ViewStates.Visible;
@@ -319,7 +318,7 @@ namespace GarteDor.Droid.Common.UI
 			{
 				RunOnUiThread(() =>
 				{
-					if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+					if (Cache.AppSettings.ShowProgressOnCheckCallStatus == 1)
 						progress.Visibility = ViewStates.Invisible;
 
 					ShowErrorMessage(this.Resources.GetString(Resource.String.err_invalid_operation));
@@ -330,7 +329,7 @@ namespace GarteDor.Droid.Common.UI
 
 			RunOnUiThread(() =>
 			{
-				if (AppSettings.ShowProgressOnCheckCallStatus == 1)
+				if (Cache.AppSettings.ShowProgressOnCheckCallStatus == 1)
 					progress.Visibility = ViewStates.Invisible;
 
 				switch (l_response.Status)
@@ -426,5 +425,31 @@ namespace GarteDor.Droid.Common.UI
 			});
 		}
 
+	}
+
+	/// <summary>
+	/// Status of one booked call, with its map. The call to follow is handed over by Show, since it
+	/// cannot travel as an intent extra.
+	/// </summary>
+	[Activity(Label = "@string/activity_title_call_status", ScreenOrientation = ScreenOrientation.Portrait, NoHistory = false)]
+	public class CallStatusActivity : BaseActivity
+	{
+		private static Core.Common.Data.CallItemForStatus callToShow;
+
+		protected Core.Common.Data.CallItemForStatus call;
+
+		public static void Show(Activity p_activity, Core.Common.Data.CallItemForStatus p_call)
+		{
+			callToShow = p_call;
+			p_activity.StartActivity(new Intent(p_activity, typeof(CallStatusActivity)));
+		}
+
+		protected override void OnCreate(Bundle bundle)
+		{
+			base.OnCreate(bundle);
+			call = callToShow;
+
+			throw new NotImplementedException("CallStatusActivity: job J23");
+		}
 	}
 }

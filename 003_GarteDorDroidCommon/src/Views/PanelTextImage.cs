@@ -11,7 +11,6 @@ using Android.Content.Res;
 using GarteDor.Core.Common;
 using GarteDor.Core.Common.Data;
 using GarteDor.Droid.Common.Utility;
-using GarteDor.Droid.Common.AsyncTasks;
 
 namespace GarteDor.Droid.Common.Views
 {
@@ -669,7 +668,7 @@ namespace GarteDor.Droid.Common.Views
         void updateAnimalButton()
         {
             int id; Android.Graphics.Color col;
-            if (GarteDor.Core.Common.Data.CurrentCallManager.CurrentCall.HasAnimal)
+            if (CurrentCallManager.CurrentCall.HasAnimal)
             {
                 id = Resource.Drawable.animal_yes; col = Android.Graphics.Color.DarkGreen;
             }

@@ -9,7 +9,6 @@ using Android.Views;
 using Android.Widget;
 using GarteDor.Core.Model;
 using GarteDor.Droid.Common.Utility;
-using GarteDor.Droid.Common.Widget;
 
 namespace GarteDor.Droid.Common.Views.Maps
 {

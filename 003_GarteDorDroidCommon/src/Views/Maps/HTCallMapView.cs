@@ -12,7 +12,6 @@ using Android.Gms.Maps.Model;
 using GarteDor.Core.Common.Data;
 using GarteDor.Core.Model;
 using GarteDor.Core.Common;
-using GarteDor.Core.Common.Utility;
 using GarteDor.Droid.Common.UI;
 using GarteDor.Core.Interfaces;
 using GarteDor.Droid.Common.Utility;
