@@ -465,6 +465,22 @@ namespace Android.App
         }
     }
 
+    /// <summary>A waiting window: its message shows as android:id/message, and it has no buttons.</summary>
+    public class ProgressDialog : AlertDialog
+    {
+        public ProgressDialog(Context context) : base(context) { }
+
+        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate, bool cancelable)
+        {
+            var d = new ProgressDialog(context)
+            {
+                P = new AlertParams(context) { Title = string.IsNullOrEmpty(title) ? null : title, Message = message, Cancelable = cancelable }
+            };
+            d.Show();
+            return d;
+        }
+    }
+
     /// <summary>Positive (OK) raises DateSet with the picker's date; the harness sets it with DatePicker.UpdateDate.</summary>
     public class DatePickerDialog : AlertDialog
     {

@@ -11,6 +11,7 @@ using Android.Gms.Maps.Model;
 using Android.Host;
 using Android.OS;
 using Android.Runtime;
+using Android.Views;
 using Java.Util;
 
 namespace Android.Locations
@@ -108,7 +109,7 @@ namespace Android.Locations
         public const string GpsProvider = "gps";
         public const string NetworkProvider = "network";
 
-        readonly List<ILocationListener> listeners = new List<ILocationListener>();
+        readonly List<(string provider, ILocationListener listener)> listeners = new List<(string, ILocationListener)>();
 
         internal LocationManager() { }
 
@@ -120,35 +121,40 @@ namespace Android.Locations
 
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
-            lock (listeners) if (!listeners.Contains(listener)) listeners.Add(listener);
+            lock (listeners) { RemoveUpdates(listener); listeners.Add((provider, listener)); }
         }
 
         public void RemoveUpdates(ILocationListener listener)
         {
-            lock (listeners) listeners.Remove(listener);
+            lock (listeners) listeners.RemoveAll(l => l.listener == listener);
         }
 
-        /// <summary>Delivers a fix on the main thread, as the framework does for listeners registered there.</summary>
+        /// <summary>Delivers a fix on the main thread to the listeners whose provider is enabled, as the framework does for listeners registered there.</summary>
         internal void Deliver(Location location) => MainThread.Post(() =>
         {
-            ILocationListener[] targets;
+            (string provider, ILocationListener listener)[] targets;
             lock (listeners) targets = listeners.ToArray();
-            foreach (ILocationListener l in targets) l.OnLocationChanged(location);
+            foreach (var l in targets) if (IsProviderEnabled(l.provider)) l.listener.OnLocationChanged(location);
         });
     }
 
-    /// <summary>Looks addresses up in the device's address book (Device.Addresses): nearest first, or by text.</summary>
+    /// <summary>
+    /// Looks addresses up in the device's gazetteer (Device.Addresses): by position the nearest
+    /// within 5 km, nearest first; by name those whose lines contain the text (case and accents ignored).
+    /// </summary>
     public class Geocoder : Java.Lang.Object
     {
+        const double RadiusKm = 5;
+
         public Geocoder(Context context) { }
         public Geocoder(Context context, Locale locale) { }
 
         public IList<Address> GetFromLocation(double latitude, double longitude, int maxResults)
         {
+            // Equirectangular distance in km: precise enough within a city.
+            double Km(Address a) => 111.2 * Math.Sqrt(Math.Pow(a.Latitude - latitude, 2) + Math.Pow((a.Longitude - longitude) * Math.Cos(latitude * Math.PI / 180), 2));
             lock (Device.Addresses)
-                return new JavaList<Address>(Device.Addresses
-                    .OrderBy(a => Math.Pow(a.Latitude - latitude, 2) + Math.Pow((a.Longitude - longitude) * Math.Cos(latitude * Math.PI / 180), 2))
-                    .Take(maxResults));
+                return new JavaList<Address>(Device.Addresses.Where(a => Km(a) <= RadiusKm).OrderBy(Km).Take(maxResults));
         }
 
         public Task<IList<Address>> GetFromLocationAsync(double latitude, double longitude, int maxResults) =>
@@ -158,7 +164,8 @@ namespace Android.Locations
         {
             lock (Device.Addresses)
                 return new JavaList<Address>(Device.Addresses
-                    .Where(a => a.ToString().IndexOf(locationName ?? "", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                    .Where(a => System.Globalization.CultureInfo.InvariantCulture.CompareInfo.IndexOf(a.ToString(), locationName ?? "",
+                        System.Globalization.CompareOptions.IgnoreCase | System.Globalization.CompareOptions.IgnoreNonSpace) >= 0)
                     .Take(maxResults));
         }
     }
@@ -249,19 +256,49 @@ namespace Android.Gms.Maps
         public bool ZoomControlsEnabled { get; set; }
     }
 
-    /// <summary>The map's state: camera, markers, settings. Events are raised by the map harness.</summary>
+    /// <summary>
+    /// The map's state: camera, markers, settings. The user's hand (Device.DragMap,
+    /// TapMyLocationButton, TapMarker) and the device's fixes (Device.SetLocation) raise its events.
+    /// </summary>
     public class GoogleMap : Java.Lang.Object
     {
         public const int MapTypeNormal = 1;
 
+        /// <summary>Every map handed out since the app started (main thread only).</summary>
+        internal static readonly List<GoogleMap> All = new List<GoogleMap>();
         internal readonly List<Marker> markers = new List<Marker>();
+        readonly MapFragment fragment;
+        readonly IOnMapReadyCallback owner;
+        CameraPosition camera = new CameraPosition(new LatLng(0, 0), 2, 0, 0);
+        bool myLocationEnabled;
 
-        internal GoogleMap() { }
+        internal GoogleMap(MapFragment p_fragment, IOnMapReadyCallback p_owner) { fragment = p_fragment; owner = p_owner; }
 
-        public CameraPosition CameraPosition { get; private set; } = new CameraPosition(new LatLng(0, 0), 2, 0, 0);
+        /// <summary>The activity showing the map: the fragment's, else that of the view or activity that asked for it.</summary>
+        internal Activity Activity => fragment.Activity ?? (owner as View)?.Context as Activity ?? owner as Activity;
+
+        /// <summary>
+        /// The view the map is drawn in: the fragment's own view, else the place the layout gave the
+        /// fragment, else the view that asked for the map (a map-host view).
+        /// </summary>
+        internal View View => fragment.View ?? (fragment.Id > 0 ? fragment.Activity?.FindViewById(fragment.Id) : null) ?? owner as View;
+
+        /// <summary>A copy, as the framework hands out; MoveCamera applies changes.</summary>
+        public CameraPosition CameraPosition => camera.Copy();
         public int MapType { get; set; } = MapTypeNormal;
-        public bool MyLocationEnabled { get; set; }
         public UiSettings UiSettings { get; } = new UiSettings();
+
+        /// <summary>Turning the my-location layer on reports the device's current fix soon after, as the layer does.</summary>
+        public bool MyLocationEnabled
+        {
+            get => myLocationEnabled;
+            set
+            {
+                myLocationEnabled = value;
+                Android.Locations.Location fix = Device.LastKnownLocation;
+                if (value && fix != null) MainThread.Post(() => OnMyLocation(fix));
+            }
+        }
 
         public event EventHandler<CameraChangeEventArgs> CameraChange;
         public event EventHandler<MarkerClickEventArgs> MarkerClick;
@@ -275,7 +312,45 @@ namespace Android.Gms.Maps
             return m;
         }
 
-        public void MoveCamera(CameraUpdate update) => CameraPosition = update.Apply(CameraPosition);
+        public void MoveCamera(CameraUpdate update)
+        {
+            camera = update.Apply(camera).Copy();
+            CameraPosition moved = camera.Copy();
+            MainThread.Post(() => CameraChange?.Invoke(this, new CameraChangeEventArgs(moved)));
+        }
+
+        /// <summary>The camera moved by the user (a drag, or the default of a button or marker tap); CameraChange follows at once.</summary>
+        internal void UserMove(LatLng target)
+        {
+            camera = new CameraPosition(target, camera.Zoom, camera.Tilt, camera.Bearing);
+            CameraChange?.Invoke(this, new CameraChangeEventArgs(camera.Copy()));
+        }
+
+        internal void OnMyLocation(Android.Locations.Location fix)
+        {
+            if (myLocationEnabled) MyLocationChange?.Invoke(this, new MyLocationChangeEventArgs(fix));
+        }
+
+        /// <summary>The my-location button (shown when the layer and the button are enabled): unless handled, the camera goes to the fix.</summary>
+        internal bool TapMyLocationButton()
+        {
+            if (!myLocationEnabled || !UiSettings.MyLocationButtonEnabled) return false;
+            var e = new MyLocationButtonClickEventArgs(false);
+            MyLocationButtonClick?.Invoke(this, e);
+            Android.Locations.Location fix = Device.LastKnownLocation;
+            if (!e.Handled && fix != null) UserMove(new LatLng(fix.Latitude, fix.Longitude));
+            return true;
+        }
+
+        /// <summary>A tap on a marker: unless handled, its info window opens and the camera centres on it.</summary>
+        internal void TapMarker(Marker marker)
+        {
+            var e = new MarkerClickEventArgs(false, marker);
+            MarkerClick?.Invoke(this, e);
+            if (e.Handled) return;
+            marker.ShowInfoWindow();
+            UserMove(marker.Position);
+        }
 
         public class CameraChangeEventArgs : EventArgs
         {
@@ -312,7 +387,11 @@ namespace Android.Gms.Maps
     {
         GoogleMap map;
 
-        public void GetMapAsync(IOnMapReadyCallback callback) => MainThread.Post(() => callback.OnMapReady(map ??= new GoogleMap()));
+        public void GetMapAsync(IOnMapReadyCallback callback) => MainThread.Post(() =>
+        {
+            if (map == null) GoogleMap.All.Add(map = new GoogleMap(this, callback));
+            callback.OnMapReady(map);
+        });
     }
 }
 
@@ -339,6 +418,8 @@ namespace Android.Gms.Maps.Model
         public float Zoom { get; set; }
         public float Tilt { get; set; }
         public float Bearing { get; set; }
+
+        internal CameraPosition Copy() => new CameraPosition(Target, Zoom, Tilt, Bearing);
     }
 
     public class LatLng : Java.Lang.Object

@@ -40,6 +40,9 @@ namespace Android.OS
         {
             public static string Release => "9";
         }
+
+        public static string Manufacturer => "GarteDor";
+        public static string Model => "AndroidDevice";
     }
 
     /// <summary>Named by StartupActivity's using alias only.</summary>

@@ -26,6 +26,17 @@ namespace Android.Views
 
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
+    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3 }
+
+    /// <summary>A touch of the user's finger; it carries no coordinates, only the view it aims at.</summary>
+    public class MotionEvent : Java.Lang.Object
+    {
+        internal MotionEvent(MotionEventActions action, View target) { Action = action; Target = target; }
+
+        public MotionEventActions Action { get; }
+        internal View Target { get; }
+    }
+
     /// <summary>
     /// A view with the state the code reads back (Id, Tag, Visibility, Enabled, focus, padding) and
     /// the events the harness raises (PerformClick -> Click, focus -> FocusChange). Nothing is
@@ -99,6 +110,15 @@ namespace Android.Views
         /// <summary>The focused view in this subtree, or null.</summary>
         public virtual View FindFocus() => focused ? this : null;
 
+        /// <summary>A touch reaching this view: the view it aims at takes it (true).</summary>
+        public virtual bool DispatchTouchEvent(MotionEvent e) => e.Target == this;
+
+        internal bool IsAncestorOf(View v)
+        {
+            for (; v != null; v = v.Parent as View) if (v == this) return true;
+            return false;
+        }
+
         internal virtual View Find(Func<View, bool> match) => match(this) ? this : null;
 
         public View FindViewById(int id) => Find(v => v.Id == id);
@@ -163,6 +183,13 @@ namespace Android.Views
         public override View FindFocus() => base.FindFocus() ?? children.Select(c => c.FindFocus()).FirstOrDefault(f => f != null);
 
         internal override View Find(Func<View, bool> match) => base.Find(match) ?? children.Select(c => c.Find(match)).FirstOrDefault(f => f != null);
+
+        /// <summary>Passes the touch down to the visible child that holds the view it aims at.</summary>
+        public override bool DispatchTouchEvent(MotionEvent e)
+        {
+            View child = children.FirstOrDefault(c => c.Visibility == ViewStates.Visible && c.IsAncestorOf(e.Target));
+            return child != null ? child.DispatchTouchEvent(e) : base.DispatchTouchEvent(e);
+        }
 
         public class LayoutParams : Java.Lang.Object
         {

@@ -521,6 +521,7 @@ namespace Android.Widget
         public void SetGravity(GravityFlags gravity, int xOffset, int yOffset) { }
 
         public virtual void Show() => AppHost.ShowToast(text ?? string.Join(" ", Texts(View)));
+        public virtual void Cancel() { }
 
         static IEnumerable<string> Texts(View v)
         {

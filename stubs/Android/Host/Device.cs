@@ -6,6 +6,8 @@ using System.Linq;
 using System.Reflection;
 using Android.App;
 using Android.Content;
+using Android.Gms.Maps;
+using Android.Gms.Maps.Model;
 using Android.Locations;
 using Android.Runtime;
 using Android.Support.V7.Widget;
@@ -30,8 +32,8 @@ namespace Android.Host
         public static int PlayServicesStatus { get; set; }
         /// <summary>The last position fix (LocationManager.GetLastKnownLocation); null when there is none.</summary>
         public static Location LastKnownLocation { get; set; }
-        /// <summary>What the Geocoder knows: addresses with their position and lines.</summary>
-        public static List<Address> Addresses { get; } = new List<Address>();
+        /// <summary>What the Geocoder knows: addresses with their position and lines; by default the gazetteer file beside this assembly.</summary>
+        public static List<Address> Addresses { get; } = Gazetteer();
         /// <summary>The Resources folder; by default the one beside the running program.</summary>
         public static string ResourceRoot { get; set; }
         /// <summary>The app's AndroidManifest.xml; by default Properties/AndroidManifest.xml beside the running program.</summary>
@@ -131,7 +133,8 @@ namespace Android.Host
             GpsEnabled = true;
             PlayServicesStatus = 0;
             LastKnownLocation = null;
-            lock (Addresses) Addresses.Clear();
+            lock (Addresses) { Addresses.Clear(); Addresses.AddRange(Gazetteer()); }
+            GoogleMap.All.Clear();
             ResourceRoot = null;
             ManifestPath = null;
             lock (toasts) toasts.Clear();
@@ -160,6 +163,28 @@ namespace Android.Host
 
         /// <summary>The first view with that id name in the top window, or null.</summary>
         public static View FindView(string idName) => Run(() => TopView?.FindViewById(IdNumber(idName)));
+
+        /// <summary>The map the top activity shows (the last one handed out), or null.</summary>
+        public static GoogleMap Map => Run(() => GoogleMap.All.LastOrDefault(m => m.Activity == AppHost.Top && AppHost.Top != null));
+
+        public static IReadOnlyList<Marker> Markers => Run(() => Map?.markers.ToArray() ?? new Marker[0]);
+
+        /// <summary>
+        /// Gazetteer.txt beside this assembly: one address a line, "latitude TAB longitude TAB line 0
+        /// TAB line 1 ..."; lines starting with # are comments.
+        /// </summary>
+        static List<Address> Gazetteer()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(Device).Assembly.Location), "gazetteer.txt");
+            var list = new List<Address>();
+            foreach (string[] f in System.IO.File.ReadLines(path).Where(l => l.Length > 0 && l[0] != '#').Select(l => l.Split('\t')))
+            {
+                var a = new Address(Java.Util.Locale.Default) { Latitude = double.Parse(f[0], System.Globalization.CultureInfo.InvariantCulture), Longitude = double.Parse(f[1], System.Globalization.CultureInfo.InvariantCulture) };
+                for (int i = 2; i < f.Length; i++) a.SetAddressLine(i - 2, f[i]);
+                list.Add(a);
+            }
+            return list;
+        }
 
         // ---- the user's hand ----
 
@@ -234,13 +259,47 @@ namespace Android.Host
         /// <summary>The Back key.</summary>
         public static void Back() => Act(() => { AppHost.Back(); return true; });
 
-        /// <summary>A position fix: becomes the last known location and goes to the location listeners.</summary>
+        /// <summary>A position fix: becomes the last known location and goes to the location listeners and to the top activity's map.</summary>
         public static void SetLocation(double latitude, double longitude)
         {
             var fix = new Location(LocationManager.GpsProvider) { Latitude = latitude, Longitude = longitude, Accuracy = 5, Time = Java.Lang.JavaSystem.CurrentTimeMillis() };
             LastKnownLocation = fix;
             if (MainThread.IsRunning && Application.Context != null)
+            {
                 ((LocationManager)Application.Context.GetSystemService(Context.LocationService)).Deliver(fix);
+                Post(() => Map?.OnMyLocation(fix));
+            }
         }
+
+        /// <summary>
+        /// A finger drag of the top activity's map that ends with the camera on the position: touch
+        /// Down, Move and Up go from the window's root down to the map's view (so a wrapper on that
+        /// path sees them), the camera target moves with the Move and CameraChange is raised before
+        /// the Up. False when no map is shown in the top window.
+        /// </summary>
+        public static bool DragMap(double latitude, double longitude) => Act(() =>
+        {
+            GoogleMap map = Map;
+            View target = map?.View ?? map?.Activity.Window.DecorView;
+            if (target == null || !target.IsShown || target.RootView != TopView) return false;
+            View root = target.RootView;
+            root.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, target));
+            map.UserMove(new LatLng(latitude, longitude));
+            root.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, target));
+            root.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, target));
+            return true;
+        });
+
+        /// <summary>Taps the top map's my-location button: false when the map or the button is not shown.</summary>
+        public static bool TapMyLocationButton() => Act(() => Map is GoogleMap m && m.View?.IsShown != false && AppHost.TopDialog == null && m.TapMyLocationButton());
+
+        /// <summary>Taps marker N of the top map (Markers, in the order they were added).</summary>
+        public static bool TapMarker(int index) => Act(() =>
+        {
+            Marker[] markers = Map?.markers.ToArray() ?? new Marker[0];
+            if (index < 0 || index >= markers.Length || AppHost.TopDialog != null) return false;
+            Map.TapMarker(markers[index]);
+            return true;
+        });
     }
 }

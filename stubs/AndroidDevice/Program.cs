@@ -1,0 +1,13 @@
+// Stand-in for the phone (the device runner): starts the app on the Android stand-in against a
+// dispatch server and reads commands from standard input, one a line (see Phone.Commands).
+using System;
+using GarteDor.Stubs.AndroidDevice;
+
+string l_url = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GARTEDOR_DISPATCH_URL") ?? Phone.DefaultDispatchUrl;
+Phone l_phone = new Phone(Console.Out);
+Console.WriteLine("dispatch: " + l_url + "\ncommands: " + Phone.Commands);
+l_phone.Start(l_url);
+string l_line;
+while ((l_line = Console.ReadLine()) != null && l_line.Trim() != "quit")
+    l_phone.Execute(l_line);
+l_phone.Stop();

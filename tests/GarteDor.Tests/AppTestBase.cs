@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Android.Host;
+using GarteDor.Core.Model;
+using GarteDor.Droid.Common;
+using GarteDor.Stubs.AndroidDevice;
+using Xunit;
+
+namespace GarteDor.Tests
+{
+    /// <summary>
+    /// Runs the app on the Android stand-in against a fresh dispatch server, through the same
+    /// Phone the device runner uses. Each test gets its own HOME (database and preferences);
+    /// set Device.* (SIM, GPS, fix...) before Launch. Teardown ends the app and clears the
+    /// host's and Core's static state.
+    /// </summary>
+    public abstract class AppTestBase : ServerTestBase
+    {
+        protected const int Timeout = 15000;
+        protected readonly Phone Phone = new Phone();
+        readonly string home = Environment.GetEnvironmentVariable("HOME");
+
+        protected AppTestBase()
+        {
+            Environment.SetEnvironmentVariable("HOME", Folder);
+        }
+
+        /// <summary>Starts the app as a tap on its icon does; returns what was printed.</summary>
+        protected string Launch()
+        {
+            return Phone.Start(Root + "/dispatch");
+        }
+
+        /// <summary>Runs a runner command (screen, tap ID, type ID TEXT, back, gps LAT LON, map LAT LON, ...).</summary>
+        protected string Run(string p_command)
+        {
+            return Phone.Execute(p_command);
+        }
+
+        /// <summary>Waits until the named activity is on top with no dialog over it; returns the screen.</summary>
+        protected string WaitForScreen(string p_activity)
+        {
+            Assert.True(Device.WaitFor(() => Device.TopActivity?.GetType().Name == p_activity && Device.TopDialog == null, Timeout),
+                "expected " + p_activity + ", the screen shows:\n" + Phone.Screen() + "\nlog:\n" + string.Join("\n", Phone.Log));
+            return Phone.Screen();
+        }
+
+        /// <summary>Waits until the screen shows the text; returns the screen.</summary>
+        protected string WaitForText(string p_text)
+        {
+            Assert.True(Device.WaitFor(() => Phone.Screen().Contains(p_text), Timeout), "expected \"" + p_text + "\" on screen:\n" + Phone.Screen());
+            return Phone.Screen();
+        }
+
+        /// <summary>Waits until a toast containing the text was shown.</summary>
+        protected void WaitForToast(string p_text)
+        {
+            Assert.True(Device.WaitFor(() => Device.Toasts.Any(t => t.Contains(p_text)), Timeout), "expected toast \"" + p_text + "\"; toasts: " + string.Join(" | ", Device.Toasts));
+        }
+
+        public override void Dispose()
+        {
+            Phone.Stop();
+            Cache.ResetAppSettings();
+            Cache.Addresses = null;
+            Cache.Services.InvalidateServiceUrl();
+            Cache.Services.InvalidateServiceDispatchUrl();
+            CurrentCallManager.ClearCurrentCall();
+            // The cached device fix is a process-wide singleton with no reset of its own.
+            typeof(SingletonLastKnownLocation).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Environment.SetEnvironmentVariable("HOME", home);
+            base.Dispose();
+        }
+    }
+}
