@@ -481,6 +481,12 @@ namespace GarteDor.Droid.Common {
             // aapt resource value: 0x7f09011b
             public const int map_progress = 2131296539;
             
+            // aapt resource value: 0x7f09012e
+            public const int mnu_rate = 2131296558;
+            
+            // aapt resource value: 0x7f09012d
+            public const int mnu_share = 2131296557;
+            
             // aapt resource value: 0x7f09008f
             public const int mycalls = 2131296399;
             

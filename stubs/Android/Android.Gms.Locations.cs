@@ -36,6 +36,8 @@ namespace Android.Locations
         public double Latitude { get; set; }
         public double Longitude { get; set; }
         public float Accuracy { get; set; }
+        public double Altitude { get; set; }
+        public float Bearing { get; set; }
         public float Speed { get; set; }
         /// <summary>UTC milliseconds since the epoch.</summary>
         public long Time { get; set; }

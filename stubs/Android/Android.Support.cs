@@ -298,8 +298,11 @@ namespace Android.Support.Design.Widget
         public TextInputLayout(Context context) : this(context, null) { }
         public TextInputLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        public string Error { get; set; }
-        public bool ErrorEnabled { get; set; }
+        string error;
+        bool errorEnabled;
+        /// <summary>As on Android: a non-empty error turns the error on; turning it off clears the error.</summary>
+        public string Error { get => errorEnabled ? error : null; set { if (!string.IsNullOrEmpty(value)) errorEnabled = true; error = value; } }
+        public bool ErrorEnabled { get => errorEnabled; set { errorEnabled = value; if (!value) error = null; } }
         public string Hint { get; set; }
     }
 

@@ -280,14 +280,26 @@ namespace Android.Widget
     {
         public DatePicker(Context context, IAttributeSet attrs = null) : base(context, attrs) { }
 
-        public long MinDate { get; set; }
-        public long MaxDate { get; set; }
+        long minDate = long.MinValue, maxDate = long.MaxValue;
+        /// <summary>Epoch milliseconds; as on Android, the shown date is kept within MinDate..MaxDate (by day).</summary>
+        public long MinDate { get => minDate; set { minDate = value; UpdateDate(Year, Month, DayOfMonth); } }
+        public long MaxDate { get => maxDate; set { maxDate = value; UpdateDate(Year, Month, DayOfMonth); } }
         public int Year { get; private set; }
         public int Month { get; private set; }
         public int DayOfMonth { get; private set; }
 
         /// <summary>Months count from 0, as on Android.</summary>
-        public void UpdateDate(int year, int month, int dayOfMonth) { Year = year; Month = month; DayOfMonth = dayOfMonth; }
+        public void UpdateDate(int year, int month, int dayOfMonth)
+        {
+            if (year == 0) return;
+            DateTime d = new DateTime(year, month + 1, dayOfMonth);
+            DateTime min = day(minDate), max = day(maxDate);
+            d = d < min ? min : d > max ? max : d;
+            Year = d.Year; Month = d.Month - 1; DayOfMonth = d.Day;
+        }
+
+        static DateTime day(long millis) => millis == long.MinValue ? DateTime.MinValue : millis == long.MaxValue ? DateTime.MaxValue.Date
+            : DateTimeOffset.FromUnixTimeMilliseconds(millis).LocalDateTime.Date;
     }
 
     public class TimePicker : FrameLayout

@@ -27,7 +27,7 @@ namespace GarteDor.Stubs.AndroidDevice
     public class Phone
     {
         public const string DefaultDispatchUrl = "http://127.0.0.1:5080/dispatch";
-        public const string Commands = "screen | tap ID | tap positive|negative|neutral | tap ID N | type ID TEXT | back | gps LAT LON | map LAT LON | mylocation | marker N | wait MS | quit";
+        public const string Commands = "screen | tap ID | tap positive|negative|neutral | tap ID N | type ID TEXT | back | gps LAT LON | map LAT LON | mylocation | marker N | pick DATE|TIME | wait MS | quit";
 
         readonly List<string> log = new List<string>();
         readonly TextWriter echo;
@@ -137,6 +137,8 @@ namespace GarteDor.Stubs.AndroidDevice
                     return Device.TapMyLocationButton() ? null : "no my-location button on screen";
                 case "marker" when l_arg != null:
                     return Device.TapMarker(int.Parse(l_arg)) ? null : "no marker " + l_arg + " on the map";
+                case "pick" when l_arg != null:
+                    return Device.Pick(l_arg) ? null : "no date (yyyy-MM-dd) or time (HH:mm) picker on screen for " + l_arg;
                 case "wait" when l_arg != null:
                     Thread.Sleep(int.Parse(l_arg));
                     return null;
@@ -187,7 +189,7 @@ namespace GarteDor.Stubs.AndroidDevice
         {
             string l_id = Device.IdName(v.Id);
             bool l_list = v is AdapterView && !(v is Spinner) || v is RecyclerView;
-            if (l_id != null || p_row != null || l_list || !(v is ViewGroup) || v.GetType().Assembly != typeof(View).Assembly || v.Visibility != ViewStates.Visible)
+            if (l_id != null || p_row != null || l_list || !(v is ViewGroup) || v is DatePicker || v is TimePicker || v.GetType().Assembly != typeof(View).Assembly || v.Visibility != ViewStates.Visible)
             {
                 sb.Append('\n').Append(' ', 2 * p_depth).Append(p_row).Append(describe(v, l_id));
                 p_depth++;
@@ -212,6 +214,9 @@ namespace GarteDor.Stubs.AndroidDevice
             if (v is CompoundButton c) l_parts.Add(c.Checked ? "checked" : "unchecked");
             if (v is RatingBar r) l_parts.Add("rating=" + r.Rating.ToString(CultureInfo.InvariantCulture));
             if (v is Spinner s) l_parts.Add("selected=" + s.SelectedItemPosition);
+            if (v is DatePicker dp) l_parts.Add("date=" + new DateTime(dp.Year, dp.Month + 1, dp.DayOfMonth).ToString("yyyy-MM-dd"));
+            if (v is Android.Webkit.WebView w && Device.PageOf(w) != null) l_parts.Add("page=\"" + Device.PageOf(w) + "\"");
+            if (v is TimePicker tp) l_parts.Add("time=" + tp.Hour.ToString("00") + ":" + tp.Minute.ToString("00"));
             if (v.Visibility != ViewStates.Visible) l_parts.Add("(" + v.Visibility.ToString().ToLowerInvariant() + ")");
             if (!v.Enabled) l_parts.Add("disabled");
             if (v.IsFocused) l_parts.Add("focused");

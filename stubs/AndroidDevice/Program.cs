@@ -4,6 +4,9 @@ using System;
 using GarteDor.Stubs.AndroidDevice;
 
 string l_url = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GARTEDOR_DISPATCH_URL") ?? Phone.DefaultDispatchUrl;
+// The SIM (country and number) the app reads to fill the registration form.
+Android.Host.Device.SimCountryIso = Environment.GetEnvironmentVariable("GARTEDOR_SIM_COUNTRY") ?? Android.Host.Device.SimCountryIso;
+Android.Host.Device.Line1Number = Environment.GetEnvironmentVariable("GARTEDOR_SIM_NUMBER") ?? Android.Host.Device.Line1Number;
 Phone l_phone = new Phone(Console.Out);
 Console.WriteLine("dispatch: " + l_url + "\ncommands: " + Phone.Commands);
 l_phone.Start(l_url);

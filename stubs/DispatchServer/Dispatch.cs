@@ -31,6 +31,16 @@ namespace GarteDor.Stubs.DispatchServer
         /// </summary>
         public readonly List<string> Received = new List<string>();
 
+        /// <summary>
+        /// The last customer service-URL lookup, with the position the app sent.
+        /// </summary>
+        public GetCustomerServiceUrlRequest LastServiceUrlRequest { get; private set; }
+
+        /// <summary>
+        /// The reference data, which a test may change (versions, settings, ...).
+        /// </summary>
+        public ReferenceData Data => data;
+
         public Dispatch(ReferenceData p_data)
         {
             data = p_data;
@@ -47,6 +57,7 @@ namespace GarteDor.Stubs.DispatchServer
 
         public GetCustomerServiceUrlResponse ServiceUrl(GetCustomerServiceUrlRequest p_request, string p_root)
         {
+            LastServiceUrlRequest = p_request;
             return new GetCustomerServiceUrlResponse { Status = EnumGetCustomerServiceUrlStatus.Ok, ServiceUrl = p_root + "/svc", WebUrl = p_root,
                 Message = string.Format(CultureInfo.InvariantCulture, "Position {0:0.###},{1:0.###} is served by {2}/svc.", p_request.Latitude, p_request.Longitude, p_root) };
         }
@@ -117,7 +128,8 @@ namespace GarteDor.Stubs.DispatchServer
         }
 
         /// <summary>
-        /// Compares the app's version with the data file's minimum and current ones.
+        /// Compares the app's version with the data file's minimum and current ones, and the app's
+        /// settings date with the data file's (a different one asks the app to download the data).
         /// </summary>
         public CheckApplicationResponse CheckApplication(CheckApplicationRequest p_request)
         {
@@ -127,10 +139,13 @@ namespace GarteDor.Stubs.DispatchServer
             if (!Version.TryParse(p_request.AppVersion, out l_version))
                 return new CheckApplicationResponse { Status = EnumCheckApplicationStatus.Error, Message = "Unreadable application version " + p_request.AppVersion + "." };
 
+            bool l_stale = p_request.SettingsLastUpdate != data.SettingsDate;
+            bool l_old = l_version < Version.Parse(data.CurrentVersion);
             EnumCheckApplicationStatus l_status = l_version < Version.Parse(data.MinimumVersion) ? EnumCheckApplicationStatus.MustAppUpgrade
-                : l_version < Version.Parse(data.CurrentVersion) ? EnumCheckApplicationStatus.AskAppUpgrade : EnumCheckApplicationStatus.None;
-            return new CheckApplicationResponse { Status = l_status, SettingsUpdateDate = data.SettingsDate, Message = l_status == EnumCheckApplicationStatus.None
-                ? "Version " + p_request.AppVersion + " is up to date." : "Version " + data.CurrentVersion + " is available." };
+                : l_old ? (l_stale ? EnumCheckApplicationStatus.AskAppUpgradeAndUpdadeAppSettings : EnumCheckApplicationStatus.AskAppUpgrade)
+                : l_stale ? EnumCheckApplicationStatus.UpdateAppSettings : EnumCheckApplicationStatus.None;
+            return new CheckApplicationResponse { Status = l_status, SettingsUpdateDate = data.SettingsDate, Message = l_old
+                ? "Version " + data.CurrentVersion + " is available." : "Version " + p_request.AppVersion + " is up to date." };
         }
 
         /// <summary>

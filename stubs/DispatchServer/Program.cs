@@ -84,6 +84,10 @@ namespace GarteDor.Stubs.DispatchServer
             l_app.MapGet("/mobilepages/registercell.aspx", () => Results.Content(
                 "<html><body><p>Enter your cell number: we send you a 4-digit code by SMS to confirm it.</p></body></html>", "text/html"));
 
+            // The terms of use the terms screen shows.
+            l_app.MapGet("/mobilepages/termsofuse.aspx", () => Results.Content(
+                "<html><body><h1>Terms of use</h1><p>Rides are booked with the operator's licensed drivers and paid to them.</p></body></html>", "text/html"));
+
             return l_app;
         }
 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Android.Host;
 using GarteDor.Core.Model;
+using GarteDor.Droid.BaseClient.Utility;
 using GarteDor.Droid.Common;
 using GarteDor.Stubs.AndroidDevice;
 using Xunit;
@@ -57,6 +58,37 @@ namespace GarteDor.Tests
         protected void WaitForToast(string p_text)
         {
             Assert.True(Device.WaitFor(() => Device.Toasts.Any(t => t.Contains(p_text)), Timeout), "expected toast \"" + p_text + "\"; toasts: " + string.Join(" | ", Device.Toasts));
+        }
+
+        /// <summary>
+        /// Registers a new customer (Jean Tremblay, +1 514 555-1234) through the registration screen
+        /// with the code the server sent, and waits for the terms of use.
+        /// </summary>
+        protected void RegisterToTerms()
+        {
+            Launch();
+            WaitForScreen("RegisterCellActivity");
+            Run("type txt_firstname Jean");
+            Run("type txt_lastname Tremblay");
+            Run("type txt_cell 5145551234");
+            Run("tap btn_send");
+            WaitForText("#btn_validate_code");
+            string l_registration = Device.Run(() => new MyPreferences(Android.App.Application.Context).GetRegistrationUID());
+            Run("type txt_code " + Dispatch.CodeOf(l_registration));
+            Run("tap btn_validate_code");
+            WaitForScreen("HTTermOfUseActivity");
+        }
+
+        /// <summary>
+        /// Registers a new customer, accepts the terms and waits for the booking screen after the
+        /// data sync; returns the screen.
+        /// </summary>
+        protected string RegisterAndOpenBooking()
+        {
+            RegisterToTerms();
+            Run("tap chk");
+            Run("tap btn_accept");
+            return WaitForScreen("CallActivity2");
         }
 
         public override void Dispose()

@@ -45,16 +45,14 @@ namespace GarteDor.Droid.BaseClient.Fragments
         }
 
         /// <summary>
-        /// Shows the current call's choices and only the options its service offers.
+        /// Shows the current call's choices and only the options its service offers. Run when the
+        /// service is loaded or changed: the time option goes back to the service's rule.
         /// </summary>
         public void RefreshUI()
         {
-            CallItem l_call = CurrentCallManager.CurrentCall;
-            ServiceInfo l_service = Operations.GetService(l_call.ServiceId);
-            VehicleAndPayments l_labels = Operations.GetVehicleAndPaymentLabels(l_call, ", ", Locale.Default.Language);
+            ServiceInfo l_service = Operations.GetService(CurrentCallManager.CurrentCall.ServiceId);
 
-            pnlVehicleType.Line2 = l_labels.Vehicle;
-            pnlPaymentType.Line2 = l_labels.Payment;
+            onVehicleOrPaymentChanged();
             callScheduleView.ApplyCallTimeOption(l_service.CallTime);
             pnlOthers.UpdateUI(l_service.ShowAnimalOption, l_service.NeedLanguage);
             pnlNote.UpdateUI(l_service.ShowDriverNote);
@@ -66,11 +64,15 @@ namespace GarteDor.Droid.BaseClient.Fragments
         }
 
         /// <summary>
-        /// Called back by the vehicle and payment dialogs once they have saved the call.
+        /// Called back by the vehicle and payment dialogs once they have saved the call; the other
+        /// choices (a scheduled time) stay as they are.
         /// </summary>
         public void onVehicleOrPaymentChanged()
         {
-            RefreshUI();
+            VehicleAndPayments l_labels = Operations.GetVehicleAndPaymentLabels(CurrentCallManager.CurrentCall, ", ", Locale.Default.Language);
+
+            pnlVehicleType.Line2 = l_labels.Vehicle;
+            pnlPaymentType.Line2 = l_labels.Payment;
         }
     }
 }

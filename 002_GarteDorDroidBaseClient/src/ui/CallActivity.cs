@@ -1,6 +1,6 @@
-using System;
 using Android.App;
 using Android.Content.PM;
+using Android.Locations;
 
 namespace GarteDor.Droid.BaseClient.ui
 {
@@ -10,9 +10,16 @@ namespace GarteDor.Droid.BaseClient.ui
 	[Activity(Label = "@string/activity_title_call_taxi", ScreenOrientation = ScreenOrientation.Portrait)]
 	public class CallActivity : HTBaseCallActivity
 	{
+		/// <summary>
+		/// Takes the last fix of the best enabled provider; lastKnownLocation stays null when there is
+		/// none.
+		/// </summary>
 		protected override void prepareLocation()
 		{
-			throw new NotImplementedException("CallActivity: job J7");
+			LocationManager l_manager = (LocationManager)GetSystemService(LocationService);
+			string l_provider = l_manager.GetBestProvider(new Criteria(), true);
+			if (l_provider != null)
+				lastKnownLocation = l_manager.GetLastKnownLocation(l_provider);
 		}
 	}
 }

@@ -1,6 +1,6 @@
 using Android.App;
 using Android.Content.PM;
-using Android.Locations;
+using GarteDor.Droid.Common.Services;
 
 namespace GarteDor.Droid.BaseClient.ui
 {
@@ -11,15 +11,20 @@ namespace GarteDor.Droid.BaseClient.ui
 	public class CallActivity2 : HTBaseCallActivity
 	{
 		/// <summary>
-		/// Takes the last fix of the best enabled provider; lastKnownLocation stays null when there is
-		/// none.
+		/// Starts the location service and, once bound, its updates: each fix then refreshes the
+		/// cached device location (SingletonLastKnownLocation) and lastKnownLocation. A booking screen
+		/// opened before left its listener on the service; stopping the service first drops it.
 		/// </summary>
 		protected override void prepareLocation()
 		{
-			LocationManager l_manager = (LocationManager)GetSystemService(LocationService);
-			string l_provider = l_manager.GetBestProvider(new Criteria(), true);
-			if (l_provider != null)
-				lastKnownLocation = l_manager.GetLastKnownLocation(l_provider);
+			LocationServiceSingleton.Instance.Stop();
+			LocationServiceSingleton.Instance.LocationServiceConnected += (sender, e) =>
+			{
+				var l_service = ((LocationServiceBinder)e.Binder).Service;
+				l_service.LocationChanged += (s, l) => lastKnownLocation = l.Location;
+				l_service.StartLocationUpdates();
+			};
+			LocationServiceSingleton.Instance.Start();
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -6,6 +5,7 @@ using Android.OS;
 using Android.Widget;
 using GarteDor.Core.Interfaces;
 using GarteDor.Core.Model;
+using GarteDor.Droid.Common.Dialogs;
 using GarteDor.Droid.Common.UI;
 using GarteDor.Droid.Common.Utility;
 
@@ -36,9 +36,26 @@ namespace GarteDor.Droid.BaseClient.ui
 
 		/// <summary>
 		/// ClearTop replaces the booking screen still open below with one for the chosen service.
+		/// A phone or feedback service opens its dialog here; a form this version does not know
+		/// asks for an upgrade.
 		/// </summary>
 		public void OnServiceSelected(ServiceInfo p_service)
 		{
+			switch (p_service.Form)
+			{
+				case EnumFormType.HTTaxi:
+					break;
+				case EnumFormType.CallForm:
+					new CallDialog(this, p_service.Id).Show();
+					return;
+				case EnumFormType.FeedbackForm:
+					new FeedbackDialog(this, p_service.Id).Show();
+					return;
+				default:
+					Common.MainModule.AskUpgradeApplication(this);
+					return;
+			}
+
 			Intent l_intent = new Intent(this, MainModule.GetCallActivity(this));
 			l_intent.PutExtra("service_id", p_service.Id);
 			l_intent.AddFlags(ActivityFlags.ClearTop);
@@ -51,9 +68,24 @@ namespace GarteDor.Droid.BaseClient.ui
 			Toast.MakeText(this, string.Format(this.Resources.GetString(Resource.String.msg_service_not_found), p_service_name), ToastLength.Short).Show();
 		}
 
+		/// <summary>
+		/// The dialog leaves the server's answer to this callback: it closes with the answer's
+		/// message as a toast, or goes to the invalid-session screen.
+		/// </summary>
 		void showSuggestions()
 		{
-			throw new NotImplementedException("HTDashboardActivity: job J20");
+			SuggestionsDialog l_dialog = null;
+			l_dialog = new SuggestionsDialog(this, p_task => RunOnUiThread(() =>
+			{
+				l_dialog.Dismiss();
+				if (p_task.IsFaulted || p_task.Result == null)
+					Toast.MakeText(this, Common.Resource.String.err_internal_error, ToastLength.Short).Show();
+				else if (p_task.Result.Status == EnumSuggestionsStatus.InvalidSession)
+					Common.MainModule.ProcessInvalidSession(this, p_task.Result.Message);
+				else
+					Toast.MakeText(this, p_task.Result.Message, ToastLength.Short).Show();
+			}));
+			l_dialog.Show();
 		}
 
 		public static void Show(Activity p_activity, bool p_finish_invoker, bool p_apply_anim, int p_anim_enter, int p_anim_exit)

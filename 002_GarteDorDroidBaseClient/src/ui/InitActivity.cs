@@ -101,20 +101,20 @@ namespace GarteDor.Droid.BaseClient.ui
 					}
 					break;
 
+				// The booking screen opens once the offer is answered: opening it first would finish
+				// this screen and take the dialog with it.
 				case (int)EnumApplicationState.NewVersionOptional:
 					{
-						setupUI();
 						var alert = new AlertDialog.Builder(this);
 						alert.SetMessage(p_message);
 						alert.SetPositiveButton(Resource.String.yes, (s, e) =>
 						{
 							ActivityMgr.GetFromGooglePlayStore(this);
+							setupUI();
 						});
 						alert.SetNegativeButton(Resource.String.no, (s, e) =>
 						{
-							// Dismissing uses the shared l_dlg field, which holds whichever dialog
-							// was created most recently.
-							l_dlg.Dismiss();
+							setupUI();
 						});
 						l_dlg = alert.Create();
 						l_dlg.Show();

@@ -11,7 +11,7 @@ namespace GarteDor.Droid.Common.Services
 {
     /// <summary>
     /// Checks the application against the server, then loads the application data when the check
-    /// lets the app go on. It reports with the ApplicationData broadcast: action 0 carries the
+    /// says the settings changed. It reports with one ApplicationData broadcast: action 0 carries the
     /// check's EnumApplicationState and message, action 1 the data status.
     /// </summary>
     [Service(Exported = false)]
@@ -33,7 +33,8 @@ namespace GarteDor.Droid.Common.Services
 
             CheckApplicationResponse check = new CheckApplication(session_uid, application_id, language, version, Consts.OsName, Build.VERSION.Release, Build.Model, Build.Manufacturer, TableKeyValue.GetLastAppDataDate()).Start(null);
 
-            // A missing reply, an unknown session, a required upgrade and an error stop here.
+            // A missing reply, an unknown session, a required upgrade, an error, and a check that asks
+            // for no new data stop here.
             if (check == null)
             {
                 broadcastCheck(EnumApplicationState.Error, null);
@@ -50,8 +51,15 @@ namespace GarteDor.Droid.Common.Services
                 case EnumCheckApplicationStatus.Error:
                     broadcastCheck(EnumApplicationState.Error, check.Message);
                     return;
+                case EnumCheckApplicationStatus.None:
+                    broadcastCheck(EnumApplicationState.Ok, check.Message);
+                    return;
+                case EnumCheckApplicationStatus.AskAppUpgrade:
+                    broadcastCheck(EnumApplicationState.NewVersionOptional, check.Message);
+                    return;
             }
 
+            // The settings changed: the data is loaded, and its date kept for the next check.
             ApplicationDataResponse data = new ApplicationData(session_uid, application_id, language).Start(null);
             if (data.Status == EnumApplicationDataStatus.Ok)
             {
@@ -59,7 +67,7 @@ namespace GarteDor.Droid.Common.Services
             }
 
             // An optional upgrade is still offered as a check result, once the data is loaded.
-            if (check.Status == EnumCheckApplicationStatus.AskAppUpgrade || check.Status == EnumCheckApplicationStatus.AskAppUpgradeAndUpdadeAppSettings)
+            if (check.Status == EnumCheckApplicationStatus.AskAppUpgradeAndUpdadeAppSettings)
             {
                 broadcastCheck(EnumApplicationState.NewVersionOptional, check.Message);
             }

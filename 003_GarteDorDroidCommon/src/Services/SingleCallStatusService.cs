@@ -30,6 +30,15 @@ namespace GarteDor.Droid.Common.Services
             {
                 SingleCallStatusReceiver.BroadcastForStart(this);
             }
+
+            GetCallStatusResponse l_response = new SingleCallStatus(new BasePreferences(this).GetSessionUID(), p_reservation_uid, Java.Util.Locale.Default.Language).Start(null);
+            if (l_response != null)
+            {
+                Operations.UpdateCallsStatus(new GetCallStatusResponse[] { l_response });
+            }
+
+            // The answer goes out whole, as JSON, for the status screen; null tells it the request failed.
+            SingleCallStatusReceiver.BroadcastForComplete(this, l_response == null ? null : Newtonsoft.Json.JsonConvert.SerializeObject(l_response));
         }
     }
 }

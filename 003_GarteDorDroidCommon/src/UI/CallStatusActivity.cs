@@ -429,7 +429,10 @@ namespace GarteDor.Droid.Common.UI
 
 	/// <summary>
 	/// Status of one booked call, with its map. The call to follow is handed over by Show, since it
-	/// cannot travel as an intent extra.
+	/// cannot travel as an intent extra. While the screen is shown SingleCallStatusService asks the
+	/// server for the status every IntervalSingleCallStatus ms, one request at a time, and answers
+	/// through SingleCallStatusReceiver; once the call has ended the screen closes after the
+	/// service's time-out.
 	/// </summary>
 	[Activity(Label = "@string/activity_title_call_status", ScreenOrientation = ScreenOrientation.Portrait, NoHistory = false)]
 	public class CallStatusActivity : BaseActivity
@@ -437,6 +440,20 @@ namespace GarteDor.Droid.Common.UI
 		private static Core.Common.Data.CallItemForStatus callToShow;
 
 		protected Core.Common.Data.CallItemForStatus call;
+
+		private HTCallStatusMapView mapView;
+		private CustomMarker pin;
+		private TextView lblStatus;
+		private ProgressBar progress;
+		private View btnCancel;
+		private Receivers.SingleCallStatusReceiver receiver;
+		/// <summary>
+		/// One-shot: each answer of the service restarts it. Once the call has ended its interval is
+		/// the service's time-out and its tick closes the screen.
+		/// </summary>
+		private System.Timers.Timer timer;
+		private bool vehicleAccepted;
+		private bool ended;
 
 		public static void Show(Activity p_activity, Core.Common.Data.CallItemForStatus p_call)
 		{
@@ -449,7 +466,187 @@ namespace GarteDor.Droid.Common.UI
 			base.OnCreate(bundle);
 			call = callToShow;
 
-			throw new NotImplementedException("CallStatusActivity: job J23");
+			SetContentView(Resource.Layout.activity_call_status);
+			setupActionBar(false);
+
+			// The map is ready only after this, so its pickup and markers come from the call.
+			mapView = FindViewById<HTCallStatusMapView>(Resource.Id.map);
+			mapView.Call = call;
+			mapView.DefaultZoom = call.MapZoom;
+			mapView.PickupPosition = new LatLng(call.SourceLatitude, call.SourceLongitude);
+			pin = mapView.FindViewById<CustomMarker>(Resource.Id.map_pin);
+			pin.Header = call.ServiceName;
+			pin.Source = call.SourceAddress;
+			pin.Destination = call.DestinationAddress;
+			pin.Note = call.Note;
+			pin.MinutesAway = -1;
+			pin.Visibility = ViewStates.Visible;
+
+			LayoutInflater.Inflate(Resource.Layout.layout_call_status_details, FindViewById<ViewGroup>(Resource.Id.pnl), true);
+			lblStatus = FindViewById<TextView>(Resource.Id.status);
+			FindViewById<TextView>(Resource.Id.lbl_date).Text = call.Date == null ? Resources.GetString(Resource.String.now) : call.DateString;
+			FindViewById<TextView>(Resource.Id.lbl_from).Text = call.SourceAddress;
+			FindViewById<TextView>(Resource.Id.lbl_to).Text = call.DestinationAddress;
+			FindViewById<TextView>(Resource.Id.lbl_note).Text = call.Note;
+			progress = FindViewById<ProgressBar>(Resource.Id.progress);
+
+			btnCancel = FindViewById(Resource.Id.btn_cancel);
+			btnCancel.Visibility = call.AllowCallCancel ? ViewStates.Visible : ViewStates.Gone;
+			btnCancel.Click += (sender, e) => askCancelCall();
+			FindViewById(Resource.Id.btn_close).Click += (sender, e) => Finish();
+			FindViewById(Resource.Id.mnu_rate).Click += (sender, e) => new EvaluationDialog(this, call.ReservationUID, null).Show();
+			FindViewById(Resource.Id.mnu_share).Click += (sender, e) => new ShareTripDialog(this, call.ReservationUID).Show();
+			FindViewById(Resource.Id.btn_complaint).Click += (sender, e) => new ComplaintDialog(this, call.ReservationUID, null).Show();
+			FindViewById(Resource.Id.btn_lost_object).Click += (sender, e) => new LostObjectsDialog(this, call.ReservationUID, null).Show();
+
+			receiver = new Receivers.SingleCallStatusReceiver();
+			receiver.OnStartCallback = onStatusCheckStarted;
+			receiver.OnCompletedCallback = onStatusCheckCompleted;
+		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+			RegisterReceiver(receiver, new IntentFilter(Receivers.SingleCallStatusReceiver.ReceiverAction_GetSignleCallStatus));
+
+			if (timer == null)
+			{
+				timer = new System.Timers.Timer();
+				timer.Interval = Cache.AppSettings.IntervalSingleCallStatus;
+				timer.Elapsed += onTick;
+				timer.AutoReset = false;
+			}
+			onTick(null, null);
+		}
+
+		protected override void OnPause()
+		{
+			base.OnPause();
+			UnregisterReceiver(receiver);
+			timer.Stop();
+		}
+
+		protected override void OnDestroy()
+		{
+			if (timer != null)
+				timer.Close();
+			base.OnDestroy();
+		}
+
+		/// <summary>
+		/// Runs on a pool thread when fired by the timer.
+		/// </summary>
+		private void onTick(object sender, ElapsedEventArgs e)
+		{
+			if (ended)
+			{
+				RunOnUiThread(() => Finish());
+				return;
+			}
+
+			Intent l_intent = new Intent(this, typeof(SingleCallStatusService));
+			l_intent.PutExtra("ruid", call.ReservationUID);
+			StartService(l_intent);
+		}
+
+		private void onStatusCheckStarted()
+		{
+			progress.Visibility = ViewStates.Visible;
+			ClearErrorMessage();
+		}
+
+		/// <summary>
+		/// p_value is the service's answer as JSON, null when the request failed.
+		/// </summary>
+		private void onStatusCheckCompleted(string p_value)
+		{
+			progress.Visibility = ViewStates.Invisible;
+
+			GetCallStatusResponse l_response = p_value == null ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<GetCallStatusResponse>(p_value);
+			if (l_response == null)
+				ShowErrorMessage(Resources.GetString(Resource.String.err_internal_error));
+			else if (l_response.Status == EnumGetCallStatus.InvalidSession)
+			{
+				MainModule.ProcessInvalidSession(this, l_response.Message);
+				return;
+			}
+			else if (l_response.Status == EnumGetCallStatus.Error)
+				ShowErrorMessage(l_response.Message);
+			else
+				showStatus(l_response);
+
+			timer.Start();
+		}
+
+		private void showStatus(GetCallStatusResponse p_response)
+		{
+			lblStatus.Text = p_response.Message;
+
+			if (p_response.Vehicle != null)
+			{
+				if (vehicleAccepted)
+					mapView.UpdateVehiclePositionOnMap(p_response.Vehicle);
+				else
+					mapView.SetAcceptedVehicle(p_response.Vehicle);
+				vehicleAccepted = true;
+			}
+			pin.MinutesAway = p_response.Status == EnumGetCallStatus.Assigned ? p_response.MinutesAway : -1;
+
+			if (p_response.Status == EnumGetCallStatus.Completed || p_response.Status == EnumGetCallStatus.Canceled || p_response.Status == EnumGetCallStatus.NoDriver)
+			{
+				ended = true;
+				btnCancel.Visibility = ViewStates.Gone;
+				timer.Interval = Operations.GetService(call.ServiceId).TimeOutMilSecondsFromCallStatusToDashboard;
+			}
+		}
+
+		private void askCancelCall()
+		{
+			new Android.Support.V7.App.AlertDialog.Builder(this)
+				.SetTitle(Resource.String.dlg_title_confirmation)
+				.SetMessage(Resource.String.dlg_question_cancel_call)
+				.SetPositiveButton(Resource.String.yes, delegate { cancelCall(); })
+				.SetNegativeButton(Resource.String.no, delegate { })
+				.Show();
+		}
+
+		private void cancelCall()
+		{
+			ShowProgress(Resource.String.msg_canceling_call);
+			new CancelCall(new BasePreferences(this).GetSessionUID(), call.ReservationUID, Locale.Default.Language).Start(null, onCancelCallCompleted);
+		}
+
+		private int onCancelCallCompleted(Task<CancelCallResponse> p_task)
+		{
+			RunOnUiThread(() =>
+			{
+				HideProgress();
+
+				if (p_task.IsFaulted || p_task.Result == null)
+				{
+					ShowErrorMessage(Resources.GetString(Resource.String.err_internal_error));
+					return;
+				}
+				CancelCallResponse l_response = p_task.Result;
+				switch (l_response.Status)
+				{
+					case EnumCancelCallStatus.Ok:
+						// The next status check shows the call cancelled and ends it.
+						Toast.MakeText(this, l_response.Message, ToastLength.Short).Show();
+						btnCancel.Visibility = ViewStates.Gone;
+						break;
+					case EnumCancelCallStatus.InvalidSession:
+						MainModule.ProcessInvalidSession(this, l_response.Message);
+						break;
+					case EnumCancelCallStatus.ReservationNotFound:
+						ShowErrorMessage(Resources.GetString(Resource.String.err_reservation_not_found));
+						break;
+					default:
+						ShowErrorMessage(l_response.Message);
+						break;
+				}
+			});
+			return 0;
 		}
 	}
 }

@@ -449,6 +449,7 @@ namespace GarteDor.Droid.Common.Views
                 lbl_schedule.Visibility = ViewStates.Visible;
                 lbl_now.Visibility = ViewStates.Visible;
                 CurrentCallManager.CurrentCall.ScheduleDate = null;
+                UpdateUI();
                 return;
             }
         }
@@ -614,6 +615,9 @@ namespace GarteDor.Droid.Common.Views
             btn_language.Visibility = p_show_languages_option ? ViewStates.Visible : ViewStates.Gone;
             this.showAnimalOption = p_show_animal_option;
             this.showLanguageOption = p_show_languages_option;
+            // A service change may have cleared the animal and the languages.
+            updateAnimalButton();
+            btn_language.Text = string.Format("{0} ({1})", base.Context.Resources.GetString(Resource.String.language), CurrentCallManager.CurrentCall.Languages?.Length ?? 0);
 
             if (showAnimalOption || showLanguageOption)
             {

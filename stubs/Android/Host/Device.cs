@@ -12,6 +12,7 @@ using Android.Locations;
 using Android.Runtime;
 using Android.Support.V7.Widget;
 using Android.Views;
+using Android.Webkit;
 using Android.Widget;
 
 namespace Android.Host
@@ -153,6 +154,9 @@ namespace Android.Host
         /// <summary>The root view of the top window: the top dialog's, else the top activity's.</summary>
         public static View TopView => Run(() => AppHost.TopDialog?.Window.DecorView ?? AppHost.Top?.Window.DecorView);
 
+        /// <summary>What a web view shows: the page address it loaded, else the markup it was given.</summary>
+        public static string PageOf(WebView view) => view.Url ?? view.Data;
+
         /// <summary>A dialog's title as SetTitle or the builder gave it.</summary>
         public static string TitleOf(Dialog dialog) => dialog.title;
 
@@ -161,8 +165,11 @@ namespace Android.Host
 
         public static int IdNumber(string name) => ResourceTable.Id("id", name);
 
-        /// <summary>The first view with that id name in the top window, or null.</summary>
-        public static View FindView(string idName) => Run(() => TopView?.FindViewById(IdNumber(idName)));
+        /// <summary>
+        /// The first view with that id name in the top window, or null. "drop/autocomplete" names
+        /// the view inside the first "drop" (for ids that repeat, as in two views of one layout).
+        /// </summary>
+        public static View FindView(string idName) => Run(() => idName.Split('/').Aggregate(TopView, (v, name) => v?.FindViewById(IdNumber(name))));
 
         /// <summary>The map the top activity shows (the last one handed out), or null.</summary>
         public static GoogleMap Map => Run(() => GoogleMap.All.LastOrDefault(m => m.Activity == AppHost.Top && AppHost.Top != null));
@@ -247,12 +254,37 @@ namespace Android.Host
             return b != null && Tap(b);
         });
 
-        /// <summary>Types into a text field: it takes the focus, then its text is replaced.</summary>
+        /// <summary>
+        /// Types into a text field: it takes the focus, then its text is replaced. On a rating bar
+        /// the text is the number of stars the thumb sets.
+        /// </summary>
         public static bool Type(string idName, string text) => Act(() =>
         {
+            if (FindView(idName) is RatingBar r)
+            {
+                if (!r.IsShown || !r.Enabled || !float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float stars)) return false;
+                r.Rating = stars;
+                return true;
+            }
             if (!(FindView(idName) is TextView t) || !t.IsShown || !t.Enabled) return false;
             t.RequestFocus();
             t.Text = text;
+            return true;
+        });
+
+        /// <summary>
+        /// Sets the top picker dialog's value as the user's thumb would: a date "yyyy-MM-dd" on a
+        /// DatePickerDialog, a time "HH:mm" on a TimePickerDialog. False for another window.
+        /// </summary>
+        public static bool Pick(string value) => Act(() =>
+        {
+            var culture = System.Globalization.CultureInfo.InvariantCulture;
+            if (AppHost.TopDialog is DatePickerDialog dd && DateTime.TryParseExact(value, "yyyy-MM-dd", culture, System.Globalization.DateTimeStyles.None, out DateTime d))
+                dd.DatePicker.UpdateDate(d.Year, d.Month - 1, d.Day);
+            else if (AppHost.TopDialog is TimePickerDialog td && TimeSpan.TryParseExact(value, "h\\:mm", culture, out TimeSpan t))
+                td.UpdateTime(t.Hours, t.Minutes);
+            else
+                return false;
             return true;
         });
 

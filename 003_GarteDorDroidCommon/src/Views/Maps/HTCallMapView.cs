@@ -150,8 +150,8 @@ namespace GarteDor.Droid.Common.Views.Maps
 		}
 
 		/// <summary>
-		/// One-shot handler. It unsubscribes on the first fix, so the crossfade and the camera move
-		/// run only once.
+		/// One-shot handler. It unsubscribes on the first fix, so the crossfade, the camera move and
+		/// the pickup's address lookup (which also asks for vehicles) run only once.
 		/// </summary>
 		private void OnMyLocationChange(object sender, GoogleMap.MyLocationChangeEventArgs e)
 		{
@@ -164,6 +164,7 @@ namespace GarteDor.Droid.Common.Views.Maps
 			{
 				PickupPosition = new LatLng(e.Location.Latitude, e.Location.Longitude);
 				MoveCameraTo(PickupPosition, -1);
+				ParentActivity.ResolveLocation(PickupPosition.Latitude, PickupPosition.Longitude, false);
 			}
 		}
 
