@@ -505,6 +505,9 @@ namespace GarteDor.Droid.Common {
             // aapt resource value: 0x7f090080
             public const int pnl_action = 2131296384;
             
+            // aapt resource value: 0x7f09011e
+            public const int pnl_action1 = 2131296542;
+            
             // aapt resource value: 0x7f0900e2
             public const int pnl_check = 2131296482;
             

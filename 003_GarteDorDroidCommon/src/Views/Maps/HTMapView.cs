@@ -54,8 +54,8 @@ namespace GarteDor.Droid.Common.Views.Maps
 		}
 
 		/// <summary>
-		/// Each button and the options box report through the IMapActions listener; nothing happens
-		/// until one is set.
+		/// Each button and the options box report through the IMapActions listener; they show only
+		/// once one is set, so a map that only displays a call has none.
 		/// </summary>
 		void init(Context p_context)
 		{
@@ -97,6 +97,8 @@ namespace GarteDor.Droid.Common.Views.Maps
 		public void SetIMapActionListener(IMapActions p_listener)
 		{
 			MapActionsInterface = p_listener;
+			FindViewById(Resource.Id.options).Visibility = ViewStates.Visible;
+			FindViewById(Resource.Id.pnl_action1).Visibility = ViewStates.Visible;
 		}
 
 		/// <summary>
