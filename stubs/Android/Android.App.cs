@@ -22,7 +22,7 @@ namespace Android.App
     {
         Window window;
         FragmentManager fragmentManager;
-        internal readonly List<IHostedFragment> fragments = new List<IHostedFragment>();
+        internal readonly List<HostedFragment> fragments = new List<HostedFragment>();
         internal bool created, resumed, destroyed;
 
         public Activity() { }
@@ -65,7 +65,7 @@ namespace Android.App
         protected virtual void OnDestroy() { }
 
         /// <summary>Attaches a fragment the inflater met and brings it up to the activity's state.</summary>
-        internal View AddFragment(IHostedFragment fragment, int id, string tag, LayoutInflater inflater, ViewGroup container)
+        internal View AddFragment(HostedFragment fragment, int id, string tag, LayoutInflater inflater, ViewGroup container)
         {
             fragments.Add(fragment);
             fragment.Attach(this, id, tag);
@@ -77,7 +77,7 @@ namespace Android.App
 
         void Dispatch(FragmentState state)
         {
-            foreach (IHostedFragment f in fragments.ToArray()) f.Dispatch(state);
+            foreach (HostedFragment f in fragments.ToArray()) f.Dispatch(state);
         }
 
         internal void PerformCreate()
@@ -546,23 +546,16 @@ namespace Android.App
 
     internal enum FragmentState { ActivityCreated, Resumed, Paused, Destroyed }
 
-    /// <summary>What the activity host drives on both kinds of fragment (Android.App and Support V4).</summary>
-    internal interface IHostedFragment
+    /// <summary>
+    /// What the activity host drives on both kinds of fragment (Android.App and Support V4): OnAttach,
+    /// OnCreate and OnCreateView when placed, then the activity's lifecycle.
+    /// </summary>
+    public abstract class HostedFragment : Java.Lang.Object
     {
-        int Id { get; }
-        string Tag { get; }
-        void Attach(Activity host, int id, string tag);
-        View CreateView(LayoutInflater inflater, ViewGroup container);
-        void Dispatch(FragmentState state);
-    }
+        internal HostedFragment() { }
 
-    /// <summary>A framework fragment: OnAttach, OnCreate and OnCreateView when placed, then the activity's lifecycle.</summary>
-    public class Fragment : Java.Lang.Object, IHostedFragment
-    {
-        public Fragment() { }
-
-        public Activity Activity { get; private set; }
-        public Context Context => Activity;
+        internal Activity host;
+        public Context Context => host;
         public View View { get; private set; }
         public int Id { get; private set; }
         public string Tag { get; private set; }
@@ -576,22 +569,30 @@ namespace Android.App
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
 
-        void IHostedFragment.Attach(Activity host, int id, string tag)
+        internal void Attach(Activity p_host, int id, string tag)
         {
-            Activity = host; Id = id; Tag = tag;
-            OnAttach(host);
+            host = p_host; Id = id; Tag = tag;
+            OnAttach(p_host);
             OnCreate(null);
         }
 
-        View IHostedFragment.CreateView(LayoutInflater inflater, ViewGroup container) => View = OnCreateView(inflater, container, null);
+        internal View CreateView(LayoutInflater inflater, ViewGroup container) => View = OnCreateView(inflater, container, null);
 
-        void IHostedFragment.Dispatch(FragmentState state)
+        internal void Dispatch(FragmentState state)
         {
             if (state == FragmentState.ActivityCreated) OnActivityCreated(null);
             else if (state == FragmentState.Resumed) OnResume();
             else if (state == FragmentState.Paused) OnPause();
             else { OnDestroy(); OnDetach(); }
         }
+    }
+
+    /// <summary>A framework fragment.</summary>
+    public class Fragment : HostedFragment
+    {
+        public Fragment() { }
+
+        public Activity Activity => host;
     }
 
     public class DialogFragment : Fragment

@@ -17,42 +17,12 @@ namespace Android.Support.V4.App
 {
     using View = Android.Views.View;
 
-    /// <summary>A support fragment: OnAttach, OnCreate and OnCreateView when placed, then the activity's lifecycle.</summary>
-    public class Fragment : Java.Lang.Object, IHostedFragment
+    /// <summary>A support fragment.</summary>
+    public class Fragment : HostedFragment
     {
         public Fragment() { }
 
-        public FragmentActivity Activity { get; private set; }
-        public Context Context => Activity;
-        public View View { get; private set; }
-        public int Id { get; private set; }
-        public string Tag { get; private set; }
-
-        public virtual void OnAttach(Context context) { }
-        public virtual void OnCreate(Bundle savedInstanceState) { }
-        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-        public virtual void OnActivityCreated(Bundle savedInstanceState) { }
-        public virtual void OnResume() { }
-        public virtual void OnPause() { }
-        public virtual void OnDestroy() { }
-        public virtual void OnDetach() { }
-
-        void IHostedFragment.Attach(Android.App.Activity host, int id, string tag)
-        {
-            Activity = (FragmentActivity)host; Id = id; Tag = tag;
-            OnAttach(host);
-            OnCreate(null);
-        }
-
-        View IHostedFragment.CreateView(LayoutInflater inflater, ViewGroup container) => View = OnCreateView(inflater, container, null);
-
-        void IHostedFragment.Dispatch(FragmentState state)
-        {
-            if (state == FragmentState.ActivityCreated) OnActivityCreated(null);
-            else if (state == FragmentState.Resumed) OnResume();
-            else if (state == FragmentState.Paused) OnPause();
-            else { OnDestroy(); OnDetach(); }
-        }
+        public FragmentActivity Activity => (FragmentActivity)host;
     }
 
     public class FragmentActivity : Android.App.Activity

@@ -87,11 +87,11 @@ namespace Android.Host
         {
             string name = (string)e.Attribute(android + "name") ?? (string)e.Attribute("class");
             Type t = Resolve(name);
-            if (!(inflater.Context is Activity host) || t == null || !typeof(IHostedFragment).IsAssignableFrom(t)
+            if (!(inflater.Context is Activity host) || t == null || !typeof(HostedFragment).IsAssignableFrom(t)
                 || typeof(Android.Support.V4.App.Fragment).IsAssignableFrom(t) && !(host is Android.Support.V4.App.FragmentActivity))
                 throw new InflateException(path, e, "Error inflating fragment " + name);
             int id = ResourceTable.Reference((string)e.Attribute(android + "id"));
-            var f = (IHostedFragment)Activator.CreateInstance(t);
+            var f = (HostedFragment)Activator.CreateInstance(t);
             View v = host.AddFragment(f, id, (string)e.Attribute(android + "tag"), inflater, parent) ?? new FrameLayout(inflater.Context);
             if (v.Id == View.NoId) v.Id = id;
             return v;
