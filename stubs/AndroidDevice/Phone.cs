@@ -27,7 +27,7 @@ namespace GarteDor.Stubs.AndroidDevice
     public class Phone
     {
         public const string DefaultDispatchUrl = "http://127.0.0.1:5080/dispatch";
-        public const string Commands = "screen | tap ID | tap positive|negative|neutral | tap ID N | type ID TEXT | back | gps LAT LON | map LAT LON | mylocation | marker N | pick DATE|TIME | wait MS | quit";
+        public const string Commands = "screen | tap ID | tap positive|negative|neutral | tap ID N | type ID TEXT | back | gps LAT LON | gps off|on | map LAT LON | mylocation | marker N | pick DATE|TIME | wait MS | quit";
 
         readonly List<string> log = new List<string>();
         readonly TextWriter echo;
@@ -130,6 +130,9 @@ namespace GarteDor.Stubs.AndroidDevice
                     return null;
                 case "gps" when w.Length == 3:
                     Device.SetLocation(number(l_arg), number(w[2]));
+                    return null;
+                case "gps" when l_arg == "off" || l_arg == "on":
+                    Device.GpsEnabled = l_arg == "on";
                     return null;
                 case "map" when w.Length == 3:
                     return Device.DragMap(number(l_arg), number(w[2])) ? null : "no map on screen";

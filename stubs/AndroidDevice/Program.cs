@@ -7,6 +7,8 @@ string l_url = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("G
 // The SIM (country and number) the app reads to fill the registration form.
 Android.Host.Device.SimCountryIso = Environment.GetEnvironmentVariable("GARTEDOR_SIM_COUNTRY") ?? Android.Host.Device.SimCountryIso;
 Android.Host.Device.Line1Number = Environment.GetEnvironmentVariable("GARTEDOR_SIM_NUMBER") ?? Android.Host.Device.Line1Number;
+// The status code Play services answer (ConnectionResult; 0, available, by default).
+Android.Host.Device.PlayServicesStatus = int.Parse(Environment.GetEnvironmentVariable("GARTEDOR_PLAY_SERVICES") ?? "0");
 Phone l_phone = new Phone(Console.Out);
 Console.WriteLine("dispatch: " + l_url + "\ncommands: " + Phone.Commands);
 l_phone.Start(l_url);
