@@ -281,12 +281,6 @@ namespace GarteDor.Droid.Ht {
             }
         }
         
-        public partial class String {
-            
-            // aapt resource value: 0x7f0700cc
-            public const int msg_terms_required = 2131165388;
-        }
-        
         public partial class Style {
             
             // aapt resource value: 0x7f0b0000
