@@ -267,6 +267,9 @@ namespace GarteDor.Droid.Common {
 				foreach (Java.IO.File file in png_dir.ListFiles()) {
 					file.Delete();
 				}
+			} else {
+				// A folder not made yet is made here, or no icon could be written.
+				Directory.CreateDirectory(p_dir_path);
 			}
 
 			string file_path;

@@ -74,7 +74,7 @@ namespace GarteDor.Droid.Common
 				return true;
 			}
 			//Request permission
-			Android.Support.V4.App.ActivityCompat.RequestPermissions(p_activity, PermissionsStorage, RequestPhoneId);
+			Android.Support.V4.App.ActivityCompat.RequestPermissions(p_activity, PermissionsStorage, RequestStorageId);
 			return false;
 		}
 

@@ -10,7 +10,7 @@ namespace GarteDor.Droid.Ht
         /// The intent filter on MainActivity uses this host, so web links to it open the app.
         /// </summary>
         public const string DataHost            = "dispatch.example";
-        public const string DataScheme          = "http";
+        public const string DataScheme          = "https";
         public const string GoogleMapKey        = "YOUR_GOOGLE_MAPS_API_KEY";
     }
 	

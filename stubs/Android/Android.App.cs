@@ -267,8 +267,8 @@ namespace Android.App
 
         internal Intent Intent { get; }
 
-        /// <summary>Android's identity of a pending intent: kind, request code, component and action.</summary>
-        internal string Key => kind + "/" + requestCode + "/" + Intent.ComponentType?.FullName + "/" + Intent.Action;
+        /// <summary>Android's identity of a pending intent: kind, request code, component, action and data.</summary>
+        internal string Key => kind + "/" + requestCode + "/" + Intent.ComponentType?.FullName + "/" + Intent.Action + "/" + Intent.Data;
 
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent('a', context, requestCode, intent);
         public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent('s', context, requestCode, intent);

@@ -95,6 +95,7 @@ namespace Android.Content
         public Bundle Extras => extras;
 
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
+        public Intent SetData(Net.Uri data) { Data = data; return this; }
 
         Intent Put(string name, object value) { (extras ??= new Bundle()).Put(name, value); return this; }
         public Intent PutExtra(string name, string value) => Put(name, value);

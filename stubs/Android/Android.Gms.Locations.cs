@@ -416,12 +416,27 @@ namespace Android.Gms.Maps.Model
     {
         public CameraPosition(LatLng target, float zoom, float tilt, float bearing) { Target = target; Zoom = zoom; Tilt = tilt; Bearing = bearing; }
 
-        public LatLng Target { get; set; }
-        public float Zoom { get; set; }
-        public float Tilt { get; set; }
-        public float Bearing { get; set; }
+        public LatLng Target { get; }
+        public float Zoom { get; }
+        public float Tilt { get; }
+        public float Bearing { get; }
 
         internal CameraPosition Copy() => new CameraPosition(Target, Zoom, Tilt, Bearing);
+
+        /// <summary>A camera position is read-only, as the framework's is; a changed one is built from it.</summary>
+        public sealed class Builder : Java.Lang.Object
+        {
+            LatLng target;
+            float zoom, tilt, bearing;
+
+            public Builder(CameraPosition previous) { target = previous.Target; zoom = previous.Zoom; tilt = previous.Tilt; bearing = previous.Bearing; }
+
+            public Builder Target(LatLng location) { target = location; return this; }
+            public Builder Zoom(float zoom) { this.zoom = zoom; return this; }
+            public Builder Tilt(float tilt) { this.tilt = tilt; return this; }
+            public Builder Bearing(float bearing) { this.bearing = bearing; return this; }
+            public CameraPosition Build() => new CameraPosition(target, zoom, tilt, bearing);
+        }
     }
 
     public class LatLng : Java.Lang.Object

@@ -318,10 +318,12 @@ namespace Android.Webkit
             if (c != null) MainThread.Post(() => c.OnPageFinished(this, url));
         }
 
+        /// <summary>As on Android: base64 data is decoded; other data is read as a data URL, where '#' starts the fragment and '%' escapes.</summary>
         public void LoadData(string data, string mimeType, string encoding)
         {
             Url = null;
-            Data = data;
+            Data = data == null ? null : encoding == "base64" ? System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(data))
+                : System.Uri.UnescapeDataString(data.Split('#')[0]);
         }
     }
 

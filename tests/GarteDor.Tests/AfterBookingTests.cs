@@ -87,6 +87,24 @@ namespace GarteDor.Tests
         }
 
         [Fact]
+        public void MyCalls_StopRefreshingWhileHidden()
+        {
+            Dispatch.Data.Settings.IntervalMultipleCallsStatus = 1;
+            RegisterAndOpenBooking();
+            // The list's first refresh still waits for the server when another screen comes over it.
+            lock (Dispatch)
+            {
+                Run("tap btn_my_orders");
+                WaitForScreen("CallsStatusActivityV2");
+                Device.Run(() => Device.TopActivity.StartActivity(typeof(GarteDor.Droid.BaseClient.ui.DebugActivity)));
+                WaitForScreen("DebugActivity");
+            }
+            // A refresh of the hidden list would now meet the lost session.
+            registerElsewhere();
+            Assert.False(Device.WaitFor(() => Phone.Log.Contains("activity: InvalidSessionActivity"), 2500), Phone.Screen());
+        }
+
+        [Fact]
         public void TappingACall_OpensItOnTheStatusScreen()
         {
             bookRide();

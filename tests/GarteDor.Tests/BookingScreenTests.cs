@@ -170,6 +170,15 @@ namespace GarteDor.Tests
         }
 
         [Fact]
+        public void J7_AMessageWithoutColours_KeepsTheDefaultOnes()
+        {
+            Dispatch.Data.Settings.MessageForeColor = "";
+            Dispatch.Data.Settings.MessageBgColor = "";
+            Assert.Contains("#subToolbar LinearLayout\n      #lbl_main TextView \"Book a taxi in two taps, day and night\"", RegisterAndOpenBooking());
+            Assert.Empty(Device.Crashes);
+        }
+
+        [Fact]
         public void J7_VehiclesForASessionTheServerNoLongerKnows_EndOnTheInvalidSessionScreen()
         {
             RegisterAndOpenBooking();

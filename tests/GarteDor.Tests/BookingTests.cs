@@ -102,6 +102,10 @@ namespace GarteDor.Tests
             // A chosen address edited afterwards is no longer one the geocoder named.
             choose("pickup", "Place Ville");
             Assert.DoesNotContain("error=", Phone.Screen().Split('\n').First(l => l.Contains("Pickup address")));
+            // A chosen address cleared afterwards is no address either.
+            Run("type pickup/autocomplete");
+            Run("tap btn_save");
+            Assert.Contains("hint=\"Pickup address\" error=\"" + text(CommonString.msg_empty_address) + "\"", Phone.Screen());
             Run("type pickup/autocomplete " + PlaceVilleMarie + " 2");
             Run("tap btn_save");
             Assert.Contains("error=\"" + text(CommonString.msg_unknown_address) + "\"", Phone.Screen());
@@ -219,6 +223,28 @@ namespace GarteDor.Tests
         }
 
         [Fact]
+        public void J12_Estimate_KeepsTheActionsLockedWhileItAsksAgain_AndAFailureShowsNoOldPrice()
+        {
+            RegisterAndOpenBooking();
+            Run("tap btn_estimate");
+            choose("pickup", "Place Ville");
+            choose("drop", "trudeau");
+            Run("tap btn_estimate");
+            // The server answered Wait; the dialog asks again 2 s later, and the server holds that request here.
+            System.Threading.Thread.Sleep(1000);
+            lock (Dispatch)
+            {
+                System.Threading.Thread.Sleep(2000);
+                Assert.Contains("#btn_save Button \"Save\" (gone)", Phone.Screen());
+            }
+            WaitForText("#lbl_result TextView \"About 29.60 $");
+
+            Server.StopAsync().Wait();
+            Run("tap btn_estimate");
+            Assert.DoesNotContain("About 29.60 $", WaitForText("#lbl_error TextView \"" + text(CommonString.err_internal_error) + "\""));
+        }
+
+        [Fact]
         public void J13_VehicleChoice_NeedsAFuelType_AndIsSavedOnTheCall()
         {
             RegisterAndOpenBooking();
@@ -234,6 +260,13 @@ namespace GarteDor.Tests
             Assert.Contains("#line2 TextView \"Minivan - Minivan, 6 passengers\"", WaitForScreen("CallActivity2"));
             CallItem l_call = Operations.LoadCall(1);
             Assert.Equal(new[] { 3, 0, 1, -1 }, new[] { l_call.VehicleTypeID, l_call.IsGaz, l_call.IsHybrid, l_call.IsElectric });
+
+            // A saved type the service does not list leaves no type chosen, and so no vehicle to apply.
+            Device.Run(() => CurrentCallManager.CurrentCall.VehicleTypeID = 99);
+            Run("tap pnl_vehicle_type");
+            Run("tap btn_apply");
+            WaitForToast(text(CommonString.err_select_item));
+            Assert.Empty(Device.Crashes);
         }
 
         [Fact]
@@ -316,12 +349,13 @@ namespace GarteDor.Tests
         [Fact]
         public void J18_PhoneServiceShowsItsNote_AndAnUnknownFormAsksForAnUpgrade()
         {
+            Dispatch.Data.Services.Single(s => s.Id == 4).NoteEn = "<p>Call us at <b>514 555-0100</b>, day and night: 100% #1 in town.</p>";
             RegisterAndOpenBooking();
             TableService.Insert(null, new List<ServiceInfo> { new ServiceInfo { Id = 6, NameEn = "Shuttle", NameFr = "Navette", IsService = true, Form = EnumFormType.Call, Order = 6, Icon = "taxi" } });
             Run("tap img_more");
             WaitForScreen("HTDashboardActivity");
             Run("tap recycler_view 3");
-            Assert.Contains("page=\"<p>Call us at <b>514 555-0100</b>, day and night.</p>\"", WaitForText("dialog \"Call us\""));
+            Assert.Contains("page=\"<p>Call us at <b>514 555-0100</b>, day and night: 100% #1 in town.</p>\"", WaitForText("dialog \"Call us\""));
             Run("tap btn_close");
 
             Run("tap recycler_view 5");

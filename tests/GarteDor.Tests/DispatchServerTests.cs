@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net.NetworkInformation;
 using GarteDor.Core.Business;
 using GarteDor.Core.Common.Data;
 using GarteDor.Core.DB;
@@ -35,6 +36,16 @@ namespace GarteDor.Tests
             Assert.Equal(EnumGetCountriesStatus.Ok, new Countries().Start());
             Assert.Equal(6, TableCountry.GetAll().Count);
             Assert.Equal("509", TableCountry.GetByIso("HT").Code);
+        }
+
+        [Fact]
+        public void Requests_ShareOneConnection()
+        {
+            FindServiceUrl();
+            for (int i = 0; i < 5; i++)
+                Assert.Equal(EnumGetCountriesStatus.Ok, new Countries().Start());
+            int l_port = new Uri(Root).Port;
+            Assert.Equal(1, IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections().Count(c => c.RemoteEndPoint.Port == l_port && c.State == TcpState.Established));
         }
 
         [Fact]

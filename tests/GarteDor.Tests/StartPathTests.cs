@@ -1,7 +1,9 @@
 using System.Linq;
 using Android.Host;
 using Android.Webkit;
+using GarteDor.Core.Common;
 using GarteDor.Core.DB;
+using GarteDor.Core.Model;
 using GarteDor.Droid.BaseClient.Utility;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -74,23 +76,58 @@ namespace GarteDor.Tests
                 Device.Run(() => ((WebView)Device.FindView("webview")).Url));
         }
 
-        [Fact]
-        public void J1_ServiceUrlNotOk_ClosesTheApp()
+        /// <summary>Starts the app against a server with only the routes p_map maps, then runs p_check.</summary>
+        void launchAgainst(System.Action<WebApplication> p_map, System.Action p_check)
         {
             WebApplication l_server = WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0" });
-            l_server.MapPost("/dispatch/customer", () => Results.Content("{\"s\":-10,\"msg\":\"No server here.\"}", "application/json"));
+            p_map(l_server);
             l_server.StartAsync().Wait();
             try
             {
                 Phone.Start(l_server.Urls.Single() + "/dispatch");
-                Assert.True(Device.WaitFor(() => Device.TopActivity == null, Timeout), Phone.Screen());
-                Assert.DoesNotContain("activity: RegisterCellActivity", Phone.Log);
-                Assert.Empty(Device.Crashes);
+                p_check();
             }
             finally
             {
+                Phone.Stop();
                 l_server.StopAsync().Wait();
             }
+        }
+
+        /// <summary>The app asked for its service address and closed, with no crash and no registration.</summary>
+        void closed()
+        {
+            Assert.True(Device.WaitFor(() => Device.TopActivity == null, Timeout), Phone.Screen());
+            Assert.DoesNotContain("activity: RegisterCellActivity", Phone.Log);
+            Assert.Empty(Device.Crashes);
+        }
+
+        [Fact]
+        public void J1_ServiceUrlNotOk_ClosesTheApp()
+        {
+            launchAgainst(s => s.MapPost("/dispatch/customer", () => Results.Content("{\"s\":-10,\"msg\":\"No server here.\"}", "application/json")), closed);
+        }
+
+        [Fact]
+        public void J1_ServiceUrlNotAnswered_ClosesTheApp()
+        {
+            launchAgainst(s => s.MapPost("/dispatch/customer", () => Results.StatusCode(500)), closed);
+        }
+
+        [Fact]
+        public void J2_CountriesNotAnswered_LeavesTheStartScreenOpen()
+        {
+            launchAgainst(s =>
+            {
+                s.MapPost("/dispatch/customer", (HttpContext c) => Results.Content(Newtonsoft.Json.JsonConvert.SerializeObject(new GetCustomerServiceUrlResponse {
+                    Status = EnumGetCustomerServiceUrlStatus.Ok, ServiceUrl = "http://" + c.Request.Host + "/svc", WebUrl = "http://" + c.Request.Host }), "application/json"));
+                s.MapGet("/svc/" + MobileClientProxy.ServiceAction_GetCountries, () => Results.Ok());
+            }, () =>
+            {
+                Assert.True(Device.WaitIdle(Timeout));
+                Assert.Empty(Device.Crashes);
+                Assert.Equal("MainActivity", Device.TopActivity?.GetType().Name);
+            });
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace GarteDor.Core.Business
         }
 
 		/// <summary>
-		/// Listener gets OnRequestFaulted for a faulted task, otherwise OnApplicationDataCompleted
+		/// Listener gets OnRequestFaulted for a faulted or cancelled task, otherwise OnApplicationDataCompleted
 		/// with the raw response, which may be null or non-Ok.
 		/// </summary>
 		public void StartAsync(Action<Exception> loggerAction, IApplicationDataListener p_listener)
@@ -51,10 +51,10 @@ namespace GarteDor.Core.Business
 			l_proxy.GetApplicationDataAsync (request).ContinueWith(task =>
 			{
 				//check t for null
-				if (task == null || task.IsFaulted == true)
+				if (task == null || task.IsFaulted == true || task.IsCanceled == true)
 				{
 					// Returning here keeps task.Result from being read, which would rethrow the
-					// fault as an AggregateException.
+					// fault or the cancellation as an AggregateException.
 					p_listener.OnRequestFaulted();
                     return; 
 				}

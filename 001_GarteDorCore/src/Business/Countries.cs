@@ -32,8 +32,8 @@ namespace GarteDor.Core.Business
                 }
             }
 
-            // If the response is null, this line throws.
-            return l_response.Status;
+            // No response (network or server failure) is reported as an error.
+            return l_response != null ? l_response.Status : EnumGetCountriesStatus.Error;
         }
     }
 }

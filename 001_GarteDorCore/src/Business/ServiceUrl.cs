@@ -75,8 +75,8 @@ namespace GarteDor.Core.Business
                 return EnumGetCustomerServiceUrlStatus.Ok;
             }
 
-            // If the response is null, this line throws a NullReferenceException.
-            return l_response.Status;
+            // No response (network or server failure) is reported as an error.
+            return l_response != null ? l_response.Status : EnumGetCustomerServiceUrlStatus.Error;
         }
     }
 }

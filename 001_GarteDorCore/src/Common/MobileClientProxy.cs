@@ -324,18 +324,19 @@ namespace GarteDor.Core.Common
         }
 
         /// <summary>
-        /// Each read of this property builds a new HttpClient, so no headers or other client
-        /// settings carry over between requests. In debug builds, traffic also passes through
-        /// LoggingHandler.
+        /// One HttpClient serves every request of every proxy, so its connections are pooled and
+        /// reused instead of piling up; no headers or other client settings are set on it. In debug
+        /// builds, traffic also passes through LoggingHandler.
         /// </summary>
+        static readonly HttpClient sharedHttpClient = Utility.IsDebug
+            ? new HttpClient(new LoggingHandler(new HttpClientHandler()))
+            : new HttpClient();
+
         HttpClient HttpClientInstance
         {
             get
             {
-                if (Utility.IsDebug)
-                    return new HttpClient(new LoggingHandler(new HttpClientHandler()));
-                else
-                    return new HttpClient();
+                return sharedHttpClient;
             }
         }
         #region Private Helpers

@@ -83,8 +83,8 @@ namespace GarteDor.Core.Model
         }
 
         /// <summary>
-        /// Creates the first fix, or updates the stored object in place when the new time is later;
-        /// readers holding the object see the change.
+        /// Creates the first fix, or replaces it with a new object when the new time is later, so a
+        /// reader holding the old object never sees half of an update.
         /// </summary>
         public void SetLocation(double p_latitude, double p_longitude, float p_accuracy, float p_speed, long p_time)
         {
@@ -106,11 +106,7 @@ namespace GarteDor.Core.Model
                 {
                     if (p_time > location.Time)
                     {
-                        location.Latitude = p_latitude;
-                        location.Longitude = p_longitude;
-                        location.Accuracy = p_accuracy;
-                        location.Speed = p_speed;
-                        location.Time = p_time;
+                        location = new GpsLocation(p_latitude, p_longitude, p_accuracy, p_speed, p_time);
                     }
                 }
             }

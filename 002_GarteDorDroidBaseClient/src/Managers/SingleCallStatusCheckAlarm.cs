@@ -19,8 +19,9 @@ namespace GarteDor.Droid.BaseClient.Managers
 
         protected override PendingIntent getPendingIntent(Context p_context, Intent p_intent)
         {
-            // Extras are not part of intent matching, so all reservations share one PendingIntent
-            // and UpdateCurrent overwrites "ruid" with the latest id.
+            // Extras are not part of intent matching but the data is, so each reservation gets its
+            // own PendingIntent (and alarm) and UpdateCurrent only refreshes its own "ruid".
+            p_intent.SetData(Android.Net.Uri.Parse("ruid:" + reservationUID));
             p_intent.PutExtra("ruid", reservationUID);
             return PendingIntent.GetService(p_context, 0, p_intent, PendingIntentFlags.UpdateCurrent);
         }

@@ -566,13 +566,13 @@ namespace GarteDor.Droid.BaseClient.ui
                     break;
 
                 case EnumFormType.CallForm:
-                    // The dialog gets ServiceInfoForCall.Id, which is not reloaded in this branch,
-                    // so it still holds the previously selected service.
-                    new CallDialog(this, CurrentCallManager.ServiceInfoForCall.Id).Show();
+                    // The dialog gets the selected service; ServiceInfoForCall is not reloaded in
+                    // this branch, so it still holds the service of the call.
+                    new CallDialog(this, p_service.Id).Show();
                     break;
 
                 case EnumFormType.FeedbackForm:
-                    new FeedbackDialog(this, CurrentCallManager.ServiceInfoForCall.Id).Show();
+                    new FeedbackDialog(this, p_service.Id).Show();
                     break;
             }
         }

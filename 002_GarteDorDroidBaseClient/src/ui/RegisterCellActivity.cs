@@ -185,10 +185,11 @@ namespace GarteDor.Droid.BaseClient.ui
 			bool l_valid_registration_uid, l_valid_registration_date, l_valid_verification_code_uid;
 			if (!l_action.IsValid(out l_valid_registration_uid, out l_valid_registration_date, out l_valid_verification_code_uid))
 			{
-				// A missing registration UID or date cannot be fixed on this screen, so
-				// registration restarts in a new instance of this activity.
+				// A missing registration UID or date cannot be fixed on this screen, so the stored
+				// registration is dropped and registration restarts in a new instance of this activity.
 				if (!l_valid_registration_date || !l_valid_registration_uid)
 				{
+					new MyPreferences(this).SetRegistrationUID("");
 					StartActivity(typeof(RegisterCellActivity));
 					Finish();
 					return;

@@ -60,8 +60,7 @@ namespace GarteDor.Droid.Common.Dialogs
         private string applicationId;
 
         /// <summary>
-        /// Counts Waiting replies across one dialog instance; it is never reset, so later estimates
-        /// in the same dialog get fewer polls.
+        /// Counts the Waiting replies of the current estimate; each new estimate starts again at 0.
         /// </summary>
         private int estimationRetry = 0;
 
@@ -216,7 +215,8 @@ namespace GarteDor.Droid.Common.Dialogs
                 call.DstLon = drop.Position.Longitude;
 
                 // Actions are locked while a request is in flight and unlocked in the completion
-                // handler's finally block.
+                // handler's finally block once no retry is pending.
+                estimationRetry = 0;
                 enableActions(false);
                 lblResult.Visibility = ViewStates.Gone;
                 pnlProgress.Visibility = ViewStates.Visible;
@@ -257,6 +257,8 @@ namespace GarteDor.Droid.Common.Dialogs
         /// </summary>
         protected void onCallEstimateCompleted(Task<EstimationResponse> p_task)
         {
+            // Set when a retry poll was started, which keeps the actions locked until it answers.
+            bool l_retrying = false;
             try
             {
                 if (p_task.IsFaulted)
@@ -277,6 +279,7 @@ namespace GarteDor.Droid.Common.Dialogs
                         onCallEstimateSuccessed(response.Message);
                         break;
                     case EnumEstimationStatus.Waiting:
+                        l_retrying = estimationRetry < 3;
                         onCallEstimateWait(response.RequestUID);
                         break;
                     case EnumEstimationStatus.InvalidSession:
@@ -289,10 +292,11 @@ namespace GarteDor.Droid.Common.Dialogs
             }
             finally
             {
-                owner.RunOnUiThread(() =>
-                {
-                    enableActions(true);
-                });
+                if (!l_retrying)
+                    owner.RunOnUiThread(() =>
+                    {
+                        enableActions(true);
+                    });
             }
         }
 
@@ -309,6 +313,8 @@ namespace GarteDor.Droid.Common.Dialogs
         {
             owner.RunOnUiThread(() =>
             {
+                // The result label is shown beside the error, so an earlier estimate is cleared.
+                lblResult.Text = "";
                 showError(p_message);
                 AnimationUtility.CrossfadeViews(pnlProgress, lblResult, Consts.ShortAnimationDuration);
             });

@@ -38,8 +38,9 @@ namespace GarteDor.Droid.Common.Dialogs
             // The note is fetched in the device language on the calling thread while the dialog is
             // built.
             var data = Operations.GetServiceNote(service_id, Locale.Default.Language);
-            // LoadData takes the markup directly, so no URL is loaded.
-            webview.LoadData(data, "text/html", "UTF-8");
+            // LoadData takes the markup directly, so no URL is loaded. It is sent as base64, since
+            // any other encoding reads it as a URL, where '#' and '%' cut or change the text.
+            webview.LoadData(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(data ?? "")), "text/html; charset=utf-8", "base64");
 
 
             FindViewById(Resource.Id.btn_close).Click += delegate

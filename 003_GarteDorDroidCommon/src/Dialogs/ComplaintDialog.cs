@@ -109,7 +109,7 @@ namespace GarteDor.Droid.Common.Dialogs
             {
                 var prefs = new BasePreferences(Context);
                 // Parsing the session id throws if it is not a GUID; the catch below restores the
-                // form.
+                // form and says nothing was sent.
                 new RegisterComplaint(new Guid(prefs.GetSessionUID()), reservationUID, Java.Util.Locale.Default.Language, body).Start(null, OnRegisterComplaintComplete);
                 MainModule.HideKeyboard(activity);
                 return true;
@@ -117,6 +117,7 @@ namespace GarteDor.Droid.Common.Dialogs
             catch
             {
                 AnimationUtility.CrossfadeViews(loadingArea, mainArea, Consts.ShortAnimationDuration);
+                Toast.MakeText(Context, Context.Resources.GetString(Resource.String.err_invalid_operation), ToastLength.Short).Show();
                 return false;
             }
         }

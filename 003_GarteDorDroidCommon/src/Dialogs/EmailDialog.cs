@@ -114,6 +114,9 @@ namespace GarteDor.Droid.Common.Dialogs
 
         private void OnEmailTermsOfUseComplete(Task<EmailTermsOfUseResponse> p_task)
         {
+            // The caller learns the outcome first, whatever it is.
+            callback?.Invoke(p_task);
+
             activity.RunOnUiThread(delegate () { 
                 AnimationUtility.CrossfadeViews(loadingArea, mainArea, Consts.ShortAnimationDuration);
 

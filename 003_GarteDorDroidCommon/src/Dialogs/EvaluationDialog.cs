@@ -123,13 +123,14 @@ namespace GarteDor.Droid.Common.Dialogs
                 }
 
                 // new Guid throws if the stored session id is missing or malformed; the catch then
-                // restores the form.
+                // restores the form and says nothing was sent.
                 new SetEvaluationOnReservation(new Guid(sessionUid), reservationUID, Locale.Default.Language, rates.ToArray()).Start(null, OnSetEvaluationComplete);
                 return true;
             }
             catch
             {
                 AnimationUtility.CrossfadeViews(loadingArea, mainArea, Consts.ShortAnimationDuration);
+                Toast.MakeText(Context, Context.Resources.GetString(Resource.String.err_invalid_operation), ToastLength.Short).Show();
                 return false;
             }
         }

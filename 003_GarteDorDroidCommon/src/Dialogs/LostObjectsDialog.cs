@@ -125,9 +125,10 @@ namespace GarteDor.Droid.Common.Dialogs
             }
             catch
             {
-                // Restores the form when the request could not even be started; the exception
-                // itself is swallowed.
+                // Restores the form when the request could not even be started, and says nothing
+                // was sent.
                 AnimationUtility.CrossfadeViews(loadingArea, mainArea, Consts.ShortAnimationDuration);
+                Toast.MakeText(Context, Context.Resources.GetString(Resource.String.err_invalid_operation), ToastLength.Short).Show();
             }
             return false;
         }

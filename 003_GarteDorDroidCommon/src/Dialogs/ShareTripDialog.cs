@@ -113,6 +113,7 @@ namespace GarteDor.Droid.Common.Dialogs
             catch
             {
                 AnimationUtility.CrossfadeViews(loadingArea, mainArea, Consts.ShortAnimationDuration);
+                Toast.MakeText(Context, Context.Resources.GetString(Resource.String.err_invalid_operation), ToastLength.Short).Show();
             }
             return false;
         }

@@ -66,8 +66,8 @@ namespace GarteDor.Droid.Common.Dialogs
                 {
                     rb = createVehicleTypeControl(inflater, group, vt.Name, vt.Id);
                     // Only the first type matching the saved vehicle's type is checked, even if
-                    // ids repeat.
-                    if (!selected && data.SelectedVehicle.TypeId == vt.Id)
+                    // ids repeat; with no saved vehicle none is.
+                    if (!selected && data.SelectedVehicle != null && data.SelectedVehicle.TypeId == vt.Id)
                     {
                         // Setting Checked fires ActionVehicleTypeChanged, which builds an adapter
                         // selected at 0; the lines below then replace it with one selected at the
@@ -114,7 +114,8 @@ namespace GarteDor.Droid.Common.Dialogs
 
         void ActionSave(object sender, EventArgs e)
         {
-            VehicleConfiguration vc = adapter.GetSelectedVehicle();
+            // With no type chosen yet there is no adapter, and so no vehicle.
+            VehicleConfiguration vc = adapter?.GetSelectedVehicle();
             int count = 0;
 
             if (vc != null)

@@ -50,6 +50,14 @@ namespace GarteDor.Droid.Common.Fragments
         /// tick.
         /// </summary>
         private System.Timers.Timer timer;
+        /// <summary>
+        /// True between OnResume and OnPause; only then does Reschedule start the timer.
+        /// </summary>
+        private volatile bool resumed;
+        /// <summary>
+        /// True from a tick until the host's Reschedule; a resume then leaves the restart to it.
+        /// </summary>
+        private volatile bool refreshPending;
         private CallsStatusAdapter adapter;
         private RecyclerView recyclerView;
         private TextView emptyView;
@@ -83,6 +91,7 @@ namespace GarteDor.Droid.Common.Fragments
         public override void OnResume()
         {
             base.OnResume();
+            resumed = true;
             // The timer is built once and kept across pause and resume, so the Elapsed handler is
             // attached only once.
             if (timer == null)
@@ -94,16 +103,18 @@ namespace GarteDor.Droid.Common.Fragments
                 // starts only when Reschedule is called.
                 timer.AutoReset = false;
             }
-            // Refreshes right away on resume instead of waiting a full interval; sender and args
-            // are unused by onTick.
-            onTick(null, null);
+            // Refreshes right away on resume instead of waiting a full interval, unless a refresh
+            // still waits for its reply; sender and args are unused by onTick.
+            if (!refreshPending)
+                onTick(null, null);
         }
 
         public override void OnPause()
         {
             base.OnPause();
-            // Stopping on pause keeps ticks from firing while the screen is hidden; OnResume
-            // restarts them by calling onTick.
+            // Stopping on pause keeps ticks from firing while the screen is hidden, and Reschedule
+            // leaves the timer stopped; OnResume restarts them by calling onTick.
+            resumed = false;
             if (timer != null)
             {
                 timer.Stop();
@@ -131,12 +142,14 @@ namespace GarteDor.Droid.Common.Fragments
         }
 
         /// <summary>
-        /// Arms the single next tick after the host finishes a refresh; throws if called before
-        /// OnResume has created the timer.
+        /// Arms the single next tick after the host finishes a refresh, while the fragment is
+        /// resumed; throws if called before OnResume has created the timer.
         /// </summary>
         public void Reschedule()
         {
-            timer.Start();
+            refreshPending = false;
+            if (resumed)
+                timer.Start();
         }
 
 
@@ -175,6 +188,7 @@ namespace GarteDor.Droid.Common.Fragments
         {
             if (_interface != null)
             {
+                refreshPending = true;
                 _interface.OnTick();
             }
         }

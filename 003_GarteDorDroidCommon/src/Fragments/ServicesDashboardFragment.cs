@@ -143,10 +143,14 @@ namespace GarteDor.Droid.Common.Fragments
         protected abstract void CompleteBindView(ServiceInfo p_service, ViewHolder view);
 
 		/// <summary>
-		/// The listener is checked for null because the host may not implement it.
+		/// The listener is checked for null because the host may not implement it. A tap while a
+		/// layout is pending comes with no position and is ignored.
 		/// </summary>
 		protected void OnItemClick(int position)
 		{
+			if (position == RecyclerView.NoPosition)
+				return;
+
             var service = items [position];
 
 			if (serviceChangeListener != null)

@@ -158,8 +158,8 @@ namespace GarteDor.Droid.Common.Fragments
 			}
 
 			p_selected_service_id = selected_service; 
-			// With an empty list the position is -1 and items[-1] throws; selectedIndex is also
-			// set to the new position here.
+			// With an empty list the position is -1 and nothing gets selected; selectedIndex is
+			// also set to the new position here.
 			adapter.SetSelectedItem(selected_position, true);
             recyclerView.SmoothScrollToPosition(adapter.selectedIndex);
 		}
@@ -288,8 +288,12 @@ namespace GarteDor.Droid.Common.Fragments
                     count++;
                 }
 
-                items[position].IsSelected = true;
-                items[position].Animate = animate;
+                // -1 selects nothing.
+                if (position >= 0)
+                {
+                    items[position].IsSelected = true;
+                    items[position].Animate = animate;
+                }
                 NotifyDataSetChanged();
 
 				// Updated after the notify; binding happens in a later layout pass, so the order
@@ -300,8 +304,8 @@ namespace GarteDor.Droid.Common.Fragments
 			private void OnItemClick(int position)
 			{
 				// Tapping the selected item again does nothing, so the listener is not called
-				// twice.
-				if (position == selectedIndex)
+				// twice; nor does a tap while a refresh is pending, which comes with no position.
+				if (position == selectedIndex || position == RecyclerView.NoPosition)
 				{
 					return;
 				}

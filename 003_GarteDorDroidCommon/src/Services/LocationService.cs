@@ -94,8 +94,11 @@ namespace GarteDor.Droid.Common.Services
             locationCriteria.Accuracy = Accuracy.NoRequirement;
             locationCriteria.PowerRequirement = Power.NoRequirement;
 
-            // Only enabled providers are considered, so the result is null when none is on.
+            // Only enabled providers are considered, so the result is null when none is on, and then
+            // no updates are asked for.
             string locationProvider = locationManager.GetBestProvider(locationCriteria, true);
+            if (locationProvider == null)
+                return;
 
             Log.Debug("GarteDor", string.Format("You are about to get location updates via {0}", locationProvider));
 

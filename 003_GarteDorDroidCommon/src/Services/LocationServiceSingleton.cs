@@ -70,6 +70,10 @@ namespace GarteDor.Droid.Common.Services
                 return false;
             }
 
+            // Set before the work is scheduled, so a second call returns false at once, and before
+            // binding. Connected is set only when ServiceConnected fires.
+            Status = EnumServiceStatus.Started;
+
             // The work runs on a thread-pool task, so true means only "scheduled". Callers learn
             // of the bind through LocationServiceConnected.
             Task task = new Task(() =>
@@ -77,9 +81,6 @@ namespace GarteDor.Droid.Common.Services
                 Log.Debug("GarteDor", "Calling StartService");
 
                 Application.Context.StartService(new Intent(Application.Context, typeof(LocationService)));
-
-                // Set before binding. Connected is set only when ServiceConnected fires.
-                Status = EnumServiceStatus.Started;
 
                 locationServiceConnection = new LocationServiceConnection(null);
 
@@ -131,6 +132,9 @@ namespace GarteDor.Droid.Common.Services
             if(Instance.locationServiceConnection != null)
             {
                 Instance.locationServiceConnection.ResetEvents();
+                // Unbound, or the binding would keep the service running after StopService.
+                Application.Context.UnbindService(Instance.locationServiceConnection);
+                Instance.locationServiceConnection = null;
             }
 
             Application.Context.StopService(new Intent(Application.Context, typeof(LocationService)));

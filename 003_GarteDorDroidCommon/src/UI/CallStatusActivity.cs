@@ -216,6 +216,14 @@ namespace GarteDor.Droid.Common.UI
 		/// overlap and the gap is measured from the last reply.
 		/// </summary>
 		private System.Timers.Timer timer;
+		/// <summary>
+		/// True between OnResume and OnPause; only then does a reply restart the timer.
+		/// </summary>
+		private volatile bool resumed;
+		/// <summary>
+		/// True while a poll waits for its reply; a resume then leaves the restart to that reply.
+		/// </summary>
+		private volatile bool pollPending;
 		private CallsStatusAdapterV2 adapter;
 		private RecyclerView recyclerView;
 		private TextView emptyView;
@@ -258,7 +266,8 @@ namespace GarteDor.Droid.Common.UI
 			base.OnResume();
 
 			// The timer is created once and kept across pauses; each resume polls immediately
-			// instead of waiting a full interval.
+			// instead of waiting a full interval, unless a poll still waits for its reply.
+			resumed = true;
 			if (timer == null)
 			{
 				timer = new System.Timers.Timer();
@@ -267,14 +276,16 @@ namespace GarteDor.Droid.Common.UI
 				timer.AutoReset = false;
 			}
 			// Passing null sender and args is fine because OnTick ignores both.
-			OnTick(null, null);
+			if (!pollPending)
+				OnTick(null, null);
 		}
 
 		protected override void OnPause()
 		{
 			base.OnPause();
-			// Stop only halts a pending tick; a request already in flight will call Start again
-			// when it completes, even while paused.
+			// Stop halts a pending tick; a request already in flight does not start the timer again
+			// while paused.
+			resumed = false;
 			if (timer != null)
 				timer.Stop();
 		}
@@ -295,6 +306,7 @@ namespace GarteDor.Droid.Common.UI
 					ClearErrorMessage();
 				});
 
+			pollPending = true;
 			new MyCalls(sessionUID, Locale.Default.Language).Start(null, OnCallsStatusCompleted);
 		}
 
@@ -311,8 +323,11 @@ namespace GarteDor.Droid.Common.UI
 
 		private int OnCallsStatusCompleted(Task<MyCallsResponse> p_task)
 		{
-			// Restarting first keeps polling alive whatever the outcome, including a faulted task.
-			timer.Start();
+			// Restarting first keeps polling alive whatever the outcome, including a faulted task,
+			// as long as the screen is shown; OnResume polls again after a pause.
+			pollPending = false;
+			if (resumed)
+				timer.Start();
 
 			if (p_task == null || p_task.IsFaulted || p_task.Result == null)
 			{

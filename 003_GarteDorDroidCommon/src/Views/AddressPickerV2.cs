@@ -128,7 +128,12 @@ namespace GarteDor.Droid.Common.Views
 					}
 					else img.SetBackgroundResource(Resource.Drawable.address_checked);
 				}
-				else l_viewState = ViewStates.Gone;
+				else
+				{
+					// A cleared field holds no address, as setupTextArea also decides.
+					l_viewState = ViewStates.Gone;
+					IsValidAddress = false;
+				}
 				img.Visibility = l_viewState;
 			};
 		}

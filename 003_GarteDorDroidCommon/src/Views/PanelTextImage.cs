@@ -186,10 +186,12 @@ namespace GarteDor.Droid.Common.Views
                 {
                     MainSubTitle = GarteDor.Core.Model.Cache.AppSettings.Message;
                     // Size is in scaled pixels; both colours go through Color.ParseColor, which
-                    // throws on a string it cannot parse.
+                    // throws on a string it cannot parse, so a missing colour leaves the default.
                     mainSubTitle.SetTextSize(ComplexUnitType.Sp, GarteDor.Core.Model.Cache.AppSettings.MessageSize);
-                    mainSubTitle.SetTextColor(Android.Graphics.Color.ParseColor(GarteDor.Core.Model.Cache.AppSettings.MessageForeColor));
-                    subToolbar.SetBackgroundColor(Android.Graphics.Color.ParseColor(GarteDor.Core.Model.Cache.AppSettings.MessageBgColor));
+                    if (!string.IsNullOrEmpty(GarteDor.Core.Model.Cache.AppSettings.MessageForeColor))
+                        mainSubTitle.SetTextColor(Android.Graphics.Color.ParseColor(GarteDor.Core.Model.Cache.AppSettings.MessageForeColor));
+                    if (!string.IsNullOrEmpty(GarteDor.Core.Model.Cache.AppSettings.MessageBgColor))
+                        subToolbar.SetBackgroundColor(Android.Graphics.Color.ParseColor(GarteDor.Core.Model.Cache.AppSettings.MessageBgColor));
                     subToolbar.Visibility = ViewStates.Visible;
                 }
                 else

@@ -174,9 +174,9 @@ namespace GarteDor.Droid.Common.Views.Maps
 		{
 			Clear(true, false); // remove all vehicles
 
-			// Reads CurrentCall without a null check, so a current call must exist whenever
-			// markers are rebuilt.
-			dropMarker = createDropMarker(CurrentCallManager.CurrentCall.DstAddress);
+			// Without a current call there is no drop point either (afterInflate sets none), so no
+			// drop marker is made.
+			dropMarker = createDropMarker(CurrentCallManager.CurrentCall?.DstAddress);
 		}
 		public void CreateArrivalMarker(string p_address)
 		{
@@ -193,6 +193,8 @@ namespace GarteDor.Droid.Common.Views.Maps
 			if (dropMarker != null)
 			{
 				dropMarker.Remove();
+				// Clearing the field makes the next CreateArrivalMarker add a new marker.
+				dropMarker = null;
 			}
 		}
 		public void SetDropMarkerAddress(string p_address)
@@ -260,12 +262,12 @@ namespace GarteDor.Droid.Common.Views.Maps
 
 			initAllMarkersOnMap();
 
-			// Edits a CameraPosition read from the map. Nothing changes on screen until
-			// MoveCamera.
-			var camera_position_builder = p_map.CameraPosition;
-            camera_position_builder.Zoom = DefaultZoom;
-            camera_position_builder.Bearing = (float)GarteDor.Core.Common.Consts.CameraBearing;
-            camera_position_builder.Tilt = (float)GarteDor.Core.Common.Consts.CameraTilt;
+			// Builds on the map's CameraPosition, which cannot be changed itself. Nothing changes on
+			// screen until MoveCamera.
+			var camera_position_builder = new CameraPosition.Builder(p_map.CameraPosition);
+            camera_position_builder.Zoom(DefaultZoom);
+            camera_position_builder.Bearing((float)GarteDor.Core.Common.Consts.CameraBearing);
+            camera_position_builder.Tilt((float)GarteDor.Core.Common.Consts.CameraTilt);
 
             // With a known pickup, the map is shown and vehicles are requested at once. Without
             // one, the camera keeps its target and OnMyLocationChange later reveals the map and
@@ -274,12 +276,12 @@ namespace GarteDor.Droid.Common.Views.Maps
             {
 				AnimationUtility.CrossfadeViews(new View[]{FindViewById(Resource.Id.map_progress)}, new View[]{FindViewById(Resource.Id.map), FindViewById(Resource.Id.map_pin)}, Consts.ShortAnimationDuration);
                 
-				camera_position_builder.Target = PickupPosition;
-				p_map.MoveCamera(CameraUpdateFactory.NewCameraPosition(camera_position_builder));
+				camera_position_builder.Target(PickupPosition);
+				p_map.MoveCamera(CameraUpdateFactory.NewCameraPosition(camera_position_builder.Build()));
 
 				AvailableVehiclesInterface.GetAvailableVehicles(PickupPosition.Latitude, PickupPosition.Longitude);
             }else{
-				p_map.MoveCamera(CameraUpdateFactory.NewCameraPosition(camera_position_builder));
+				p_map.MoveCamera(CameraUpdateFactory.NewCameraPosition(camera_position_builder.Build()));
 
 				p_map.MyLocationChange += OnMyLocationChange;
 			}

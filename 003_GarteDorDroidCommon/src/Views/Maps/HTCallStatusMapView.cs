@@ -65,11 +65,12 @@ namespace GarteDor.Droid.Common.Views.Maps
 
 		public void UpdateVehiclePositionOnMap(VehicleInfoForMap p_vehicle)
 		{
-			// A known vehicle gets its marker moved. An unknown one is added to the list and given
-			// a new marker.
+			// A known vehicle gets its stored data replaced and its marker moved. An unknown one is
+			// added to the list and given a new marker.
 			var vehicle = Get(p_vehicle.Vignette);
 			if(vehicle != null)
 			{
+				vehicles_info[vehicles_info.IndexOf(vehicle)] = p_vehicle;
 				var vmarker = vehicles_markers[p_vehicle.Vignette];
 				if (vmarker != null)
 				{
@@ -77,7 +78,7 @@ namespace GarteDor.Droid.Common.Views.Maps
 					vmarker.Title = p_vehicle.InfoTitle;
 					vmarker.Snippet = p_vehicle.InfoSubTitle;
 				} else {
-					vmarker = createVehicleMarker(vehicle);
+					vmarker = createVehicleMarker(p_vehicle);
 					vehicles_markers.Add(p_vehicle.Vignette, vmarker);
 				}
 			}else{
@@ -132,6 +133,8 @@ namespace GarteDor.Droid.Common.Views.Maps
 			if (pickupMarker != null)
 			{
 				pickupMarker.Remove();
+				// Cleared so that the next CreateDepartureMarker draws a new marker.
+				pickupMarker = null;
 			}
 			UpdateCameraToCenterPickup();
 		}
@@ -158,6 +161,8 @@ namespace GarteDor.Droid.Common.Views.Maps
 			if (dropMarker != null)
 			{
 				dropMarker.Remove();
+				// Cleared so that the next CreateArrivalMarker draws a new marker.
+				dropMarker = null;
 			}
 			UpdateCameraToCenterPickup();
 		}
@@ -219,13 +224,13 @@ namespace GarteDor.Droid.Common.Views.Maps
 			Utility.AnimationUtility.CrossfadeViews(FindViewById(Resource.Id.map_progress), FindViewById(Resource.Id.map), Consts.ShortAnimationDuration);
 
 			// Custom Level zooming
-			var camera_position_builder = p_map.CameraPosition;
-            camera_position_builder.Target = PickupPosition;
-			camera_position_builder.Zoom = DefaultZoom;
-            camera_position_builder.Bearing = (float)GarteDor.Core.Common.Consts.CameraBearing;
-			camera_position_builder.Tilt = (float)GarteDor.Core.Common.Consts.CameraTilt;
+			var camera_position_builder = new CameraPosition.Builder(p_map.CameraPosition);
+            camera_position_builder.Target(PickupPosition);
+			camera_position_builder.Zoom(DefaultZoom);
+            camera_position_builder.Bearing((float)GarteDor.Core.Common.Consts.CameraBearing);
+			camera_position_builder.Tilt((float)GarteDor.Core.Common.Consts.CameraTilt);
 
-			p_map.MoveCamera(CameraUpdateFactory.NewCameraPosition(camera_position_builder));
+			p_map.MoveCamera(CameraUpdateFactory.NewCameraPosition(camera_position_builder.Build()));
 
 			// Markers are built after the camera move, so Call must be set by now.
 			initAllMarkersOnMap();
