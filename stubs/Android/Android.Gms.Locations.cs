@@ -285,8 +285,8 @@ namespace Android.Gms.Maps
         /// </summary>
         internal View View => fragment.View ?? (fragment.Id > 0 ? fragment.Activity?.FindViewById(fragment.Id) : null) ?? owner as View;
 
-        /// <summary>A copy, as the framework hands out; MoveCamera applies changes.</summary>
-        public CameraPosition CameraPosition => camera.Copy();
+        /// <summary>Read-only; MoveCamera applies changes.</summary>
+        public CameraPosition CameraPosition => camera;
         public int MapType { get; set; } = MapTypeNormal;
         public UiSettings UiSettings { get; } = new UiSettings();
 
@@ -316,8 +316,8 @@ namespace Android.Gms.Maps
 
         public void MoveCamera(CameraUpdate update)
         {
-            camera = update.Apply(camera).Copy();
-            CameraPosition moved = camera.Copy();
+            camera = update.Apply(camera);
+            CameraPosition moved = camera;
             MainThread.Post(() => CameraChange?.Invoke(this, new CameraChangeEventArgs(moved)));
         }
 
@@ -325,7 +325,7 @@ namespace Android.Gms.Maps
         internal void UserMove(LatLng target)
         {
             camera = new CameraPosition(target, camera.Zoom, camera.Tilt, camera.Bearing);
-            CameraChange?.Invoke(this, new CameraChangeEventArgs(camera.Copy()));
+            CameraChange?.Invoke(this, new CameraChangeEventArgs(camera));
         }
 
         internal void OnMyLocation(Android.Locations.Location fix)
@@ -411,7 +411,7 @@ namespace Android.Gms.Maps.Model
         public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor(resourceId);
     }
 
-    /// <summary>Mutable, as the project assigns its parts before MoveCamera.</summary>
+    /// <summary>Read-only, as the framework's is; a changed one is made with its Builder.</summary>
     public class CameraPosition : Java.Lang.Object
     {
         public CameraPosition(LatLng target, float zoom, float tilt, float bearing) { Target = target; Zoom = zoom; Tilt = tilt; Bearing = bearing; }
@@ -421,9 +421,7 @@ namespace Android.Gms.Maps.Model
         public float Tilt { get; }
         public float Bearing { get; }
 
-        internal CameraPosition Copy() => new CameraPosition(Target, Zoom, Tilt, Bearing);
-
-        /// <summary>A camera position is read-only, as the framework's is; a changed one is built from it.</summary>
+        /// <summary>Builds a camera position from an earlier one with some parts changed.</summary>
         public sealed class Builder : Java.Lang.Object
         {
             LatLng target;

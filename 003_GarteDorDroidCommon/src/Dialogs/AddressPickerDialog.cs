@@ -279,8 +279,7 @@ namespace GarteDor.Droid.Common.Dialogs
                         onCallEstimateSuccessed(response.Message);
                         break;
                     case EnumEstimationStatus.Waiting:
-                        l_retrying = estimationRetry < 3;
-                        onCallEstimateWait(response.RequestUID);
+                        l_retrying = onCallEstimateWait(response.RequestUID);
                         break;
                     case EnumEstimationStatus.InvalidSession:
                         MainModule.ProcessInvalidSession(owner, response.Message);
@@ -322,9 +321,9 @@ namespace GarteDor.Droid.Common.Dialogs
 
         /// <summary>
         /// Up to 3 retries with a 2 second pause each, about 6 seconds of waiting before the
-        /// estimate is reported as failed.
+        /// estimate is reported as failed. Returns whether a retry was started.
         /// </summary>
-        private void onCallEstimateWait(Guid p_request_uid)
+        private bool onCallEstimateWait(Guid p_request_uid)
         {
             if(estimationRetry < 3)
             {
@@ -332,10 +331,12 @@ namespace GarteDor.Droid.Common.Dialogs
                 Java.Lang.Thread.Sleep(2000);
                 estimationRetry++;
                 RetryEstimation(p_request_uid.ToString());
+                return true;
             }
             else
             {
                 onCallEstimateFailed(this.Context.Resources.GetString(Resource.String.err_estimation_calculate_error));
+                return false;
             }
         }
 
