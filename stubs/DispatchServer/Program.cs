@@ -71,7 +71,7 @@ namespace GarteDor.Stubs.DispatchServer
             svc<ShareTripRequest>(MobileClientProxy.ServiceAction_ShareTrip, (r, _, _) => l_dispatch.ShareTrip(r));
             svc<SuggestionsRequest>(MobileClientProxy.ServiceAction_Suggestions, (r, _, _) => l_dispatch.Suggestions(r));
             svc<Guid>(MobileClientProxy.ServiceAction_GetSession, (r, _, _) => l_dispatch.GetSession(r));
-            svc<SendLastLocationRequest>(MobileClientProxy.ServicecAtion_SendLastLocation, (r, _, _) => l_dispatch.SendLastLocation(r));
+            svc<SendLastLocationRequest>(MobileClientProxy.ServiceAction_SendLastLocation, (r, _, _) => l_dispatch.SendLastLocation(r));
             svc<EmailTermsOfUseRequest>(MobileClientProxy.ServiceAction_EmailTermsOfUse, (r, _, _) => l_dispatch.EmailTermsOfUse(r));
             svc<AcceptTermsAndConditionsRequest>(MobileClientProxy.ServiceAction_AcceptTermsAndConditions, (r, _, _) => l_dispatch.AcceptTerms(r));
             svc<GetFeedbackServiceFormTypeLabelsRequest>(MobileClientProxy.ServiceAction_GetFeedbackServiceFormTypeLabels, (r, _, _) => l_dispatch.FeedbackLabels(r));

@@ -61,11 +61,7 @@ namespace GarteDor.Core.Common
         public const string ServiceAction_RegisterComplaint = "x";
         public const string ServiceAction_RegisterLostObject = "z";
         public const string ServiceAction_ShareTrip = "m";
-        /// <summary>
-        /// Referenced by SendLastLocationAsync under this exact spelling, so renaming it means
-        /// updating that call too.
-        /// </summary>
-        public const string ServicecAtion_SendLastLocation = "t";
+        public const string ServiceAction_SendLastLocation = "t";
 
         public const string ServiceAction_GetFeedbackServiceFormTypeLabels = "w";
         public const string ServiceAction_SendFeedback = "w2";
@@ -265,7 +261,7 @@ namespace GarteDor.Core.Common
         /// </summary>
         public async Task<int> SendLastLocationAsync(SendLastLocationRequest p_request)
         {
-            string l_request_url = string.Format("{0}/{1}", Services.GetServiceUrl(), ServicecAtion_SendLastLocation);
+            string l_request_url = string.Format("{0}/{1}", Services.GetServiceUrl(), ServiceAction_SendLastLocation);
             return await PostGenericAsync<int, SendLastLocationRequest>(l_request_url, p_request);
         }
 
