@@ -23,7 +23,7 @@ namespace GarteDor.Core.Business
         {
             MobileClientProxy l_proxy = new MobileClientProxy(p_logger_action);
 
-            l_proxy.SetReservationOnReservationAsync(this.request).ContinueWith(t =>
+            l_proxy.SetEvaluationOnReservationAsync(this.request).ContinueWith(t =>
             {
                 p_callback?.Invoke(t);
             });

@@ -231,7 +231,7 @@ namespace GarteDor.Core.Common
             return GetGenericSync<GetCountriesResponse>(l_request_url);
         }
 
-        public async Task<SetEvaluationOnReservationResponse> SetReservationOnReservationAsync(SetEvaluationOnReservationRequest p_request)
+        public async Task<SetEvaluationOnReservationResponse> SetEvaluationOnReservationAsync(SetEvaluationOnReservationRequest p_request)
         {
             string l_request_url = string.Format("{0}/{1}", Services.GetServiceUrl(), ServiceAction_SetEvaluationOnReservation);
             return await PostGenericAsync<SetEvaluationOnReservationResponse, SetEvaluationOnReservationRequest>(l_request_url, p_request);
