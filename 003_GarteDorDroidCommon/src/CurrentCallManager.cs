@@ -52,7 +52,7 @@ namespace GarteDor.Droid.Common {
 				CurrentCall.VehicleConfigurationID != svc_def_call_info.VehicleConfigurationId
 			) {
 				// The service has changed, then we need to change the vehicles as well.
-				VehicleConfiguration vehicle_conf = Operations.GetFirstVehilesOfType(svc_def_call_info.VehicleTypeId, service_id, locale);
+				VehicleConfiguration vehicle_conf = Operations.GetFirstVehiclesOfType(svc_def_call_info.VehicleTypeId, service_id, locale);
 
 				if (vehicle_conf != null) {
 					CurrentCall.VehicleTypeID = svc_def_call_info.VehicleTypeId;

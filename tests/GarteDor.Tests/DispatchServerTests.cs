@@ -59,7 +59,7 @@ namespace GarteDor.Tests
             CallItem call = Operations.LoadCall(1);
             VehicleAndPayments labels = Operations.GetVehicleAndPaymentLabels(call, " or ", "en");
             Assert.Equal(("Sedan - Sedan, 4 passengers", "Cash or Credit card"), (labels.Vehicle, labels.Payment));
-            Assert.Equal(new[] { "Sedan, 4 passengers", "Sedan with bike rack" }, Operations.GetVehilesOfType(2, 1, "en").Select(v => v.Name));
+            Assert.Equal(new[] { "Sedan, 4 passengers", "Sedan with bike rack" }, Operations.GetVehiclesOfType(2, 1, "en").Select(v => v.Name));
             Assert.Equal(4, Operations.GetPayments(call, "en").Count);
             Assert.Equal("Haitian Creole", Operations.GetLanguages(call, "en").Last().Name);
             Assert.Equal((25000, Root, 0), (Cache.AppSettings.IntervalMultipleCallsStatus, Cache.AppSettings.WebSiteUrl, Cache.AppSettings.AcceptTerms));

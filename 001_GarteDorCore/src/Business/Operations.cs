@@ -166,12 +166,12 @@ namespace GarteDor.Core.Business
 			return null;
         }
 
-		public static List<VehicleConfiguration> GetVehilesOfType(int p_vehicle_type_id, int p_service_id, string p_language_code)
+		public static List<VehicleConfiguration> GetVehiclesOfType(int p_vehicle_type_id, int p_service_id, string p_language_code)
 		{
 			return TableVehicleConfiguration.GetByTypeAndService(null, p_vehicle_type_id, p_service_id, p_language_code);
 		}
 
-		public static VehicleConfiguration GetFirstVehilesOfType(int p_vehicle_type_id, int p_service_id, string p_language_code)
+		public static VehicleConfiguration GetFirstVehiclesOfType(int p_vehicle_type_id, int p_service_id, string p_language_code)
 		{
 			return TableVehicleConfiguration.GetFirstByTypeAndService(null, p_vehicle_type_id, p_service_id, p_language_code);
 		}

@@ -223,7 +223,7 @@ namespace GarteDor.Droid.Common.Dialogs
 
         private List<VehicleConfiguration> loadSelectedVehicleDescriptions(int p_selected_vehicle_type_id)
         {
-            return Operations.GetVehilesOfType(p_selected_vehicle_type_id, call.ServiceId, Locale.Default.Language);
+            return Operations.GetVehiclesOfType(p_selected_vehicle_type_id, call.ServiceId, Locale.Default.Language);
         }
 
         private void renderCheckBoxes(VehicleType v)
