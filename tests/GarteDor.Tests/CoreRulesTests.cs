@@ -98,11 +98,11 @@ namespace GarteDor.Tests
         public void InserCall_KeepsOneRowPerReservation_InitDropsUnlistedServices()
         {
             CallItem call = new CallItem { ServiceId = 7, Name = "Jo" };
-            Operations.InserCall(call, "r1");
+            Operations.InsertCall(call, "r1");
             Operations.UpdateCallsStatus(new[] { new GetCallStatusResponse { ReservationUID = "r1", Status = EnumGetCallStatus.Assigned } });
             call.Name = "Jo Doe";
-            Operations.InserCall(call, "r1");
-            Operations.InserCall(call, "r2");
+            Operations.InsertCall(call, "r1");
+            Operations.InsertCall(call, "r2");
             Assert.Equal(new[] { "r1:Assigned:Jo Doe", "r2:None:Jo Doe" },
                 Operations.GetCallInProgress().Select(c => c.ReservationUID + ":" + c.Status + ":" + c.Call.Name));
 

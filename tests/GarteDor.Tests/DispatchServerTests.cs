@@ -95,7 +95,7 @@ namespace GarteDor.Tests
 
             CallResponse booked = Answer<CallResponse>(done => new CallStart(suid, call, "HT", "en").Start(null, done));
             Assert.Equal(EnumStartCallStatus.Ok, booked.Status);
-            Operations.InserCall(call, booked.ReservationUID);
+            Operations.InsertCall(call, booked.ReservationUID);
             Assert.Equal((booked.ReservationUID, EnumGetCallStatus.None, "Gare Centrale"),
                 Operations.GetCallInProgress().Select(c => (c.ReservationUID, c.Status, c.Call.SrcAddress)).Single());
 

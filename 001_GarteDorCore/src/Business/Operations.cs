@@ -281,7 +281,7 @@ namespace GarteDor.Core.Business
 			return "";
 		}
 
-		public static void InserCall (CallItem p_call, string p_reservation_uid)
+		public static void InsertCall (CallItem p_call, string p_reservation_uid)
 		{
 			TableRealCall.Update (null, p_call, p_reservation_uid);
 		}

@@ -186,7 +186,7 @@ namespace GarteDor.Droid.Common.UI
 		{
 			// The call is stored locally before any UI change, so it is recorded even if the
 			// activity finishes right after.
-			Operations.InserCall(CurrentCallManager.CurrentCall, p_reservation_uid);
+			Operations.InsertCall(CurrentCallManager.CurrentCall, p_reservation_uid);
 
 			RunOnUiThread(() =>
 			{
