@@ -270,13 +270,13 @@ namespace GarteDor.Stubs.DispatchServer
         {
             Customer l_customer = bySession(p_request.SessionUID);
             if (l_customer == null)
-                return new GetCallResponse { Status = EnumGetCallXXXXStatus.InvalidSession, Message = invalidSession };
+                return new GetCallResponse { Status = EnumGetCallResponseStatus.InvalidSession, Message = invalidSession };
             Booking l_booking = booking(l_customer, p_request.ReservationUID);
             if (l_booking == null)
-                return new GetCallResponse { Status = EnumGetCallXXXXStatus.Error, Message = "Reservation " + p_request.ReservationUID + " not found." };
+                return new GetCallResponse { Status = EnumGetCallResponseStatus.Error, Message = "Reservation " + p_request.ReservationUID + " not found." };
 
             CallRequest l_call = l_booking.Request;
-            return new GetCallResponse { Status = EnumGetCallXXXXStatus.Ok, Call = new CallDetails {
+            return new GetCallResponse { Status = EnumGetCallResponseStatus.Ok, Call = new CallDetails {
                 ReservationUID = l_booking.Id.ToString(), ServiceId = l_call.ServiceId, Name = l_call.Name, ScheduleDate = l_booking.ScheduleDate,
                 SrcLat = l_call.SrcLat, SrcLon = l_call.SrcLon, SrcAddress = l_call.SrcAddress, DstLat = l_call.DstLat, DstLon = l_call.DstLon, DstAddress = l_call.DstAddress,
                 PaymentIDs = l_call.PaymentIDs, VehicleTypeID = l_call.VehicleTypeID, VehicleConfigurationID = l_call.VehicleConfigurationID, HasAnimal = l_call.HasAnimal ? 1 : 0,

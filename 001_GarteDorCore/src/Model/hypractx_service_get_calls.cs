@@ -38,7 +38,7 @@ namespace GarteDor.Core.Model
     /// <summary>
     /// Plain request result, separate from the ride states above.
     /// </summary>
-    public enum EnumGetCallXXXXStatus : short
+    public enum EnumGetCallResponseStatus : short
     {
         Ok = 0,
         InvalidSession = 100,
@@ -75,7 +75,7 @@ namespace GarteDor.Core.Model
         }
     }
 
-    public class GetCallResponse : BaseResponse<EnumGetCallXXXXStatus>
+    public class GetCallResponse : BaseResponse<EnumGetCallResponseStatus>
     {
         [JsonProperty("a")]
         public CallDetails Call { get; set; }

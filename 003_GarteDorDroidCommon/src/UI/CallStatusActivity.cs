@@ -141,17 +141,17 @@ namespace GarteDor.Droid.Common.UI
 			GetCallResponse l_response = p_task.Result;
 			switch (l_response.Status)
 			{
-				case EnumGetCallXXXXStatus.OK:
+				case EnumGetCallResponseStatus.OK:
 					// The reservation id is taken from the server's copy of the call, not from the
 					// tapped item.
 					string l_reservation_uid = l_response.Call.ReservationUID;
 					Core.Common.Data.CallItem l_call = new Core.Common.Data.CallItem(l_response.Call);
 					onGetCallSuccessed(l_call, l_reservation_uid);
 					break;
-				case EnumGetCallXXXXStatus.PASSENGER_NOT_FOUND:
+				case EnumGetCallResponseStatus.PASSENGER_NOT_FOUND:
 					MainModule.ProcessInvalidSession(this, l_response.Message);
 					break;
-				case EnumGetCallXXXXStatus.NOT_OK:
+				case EnumGetCallResponseStatus.NOT_OK:
 					onGetCallFailed(l_response.Message);
 					break;
 			}
@@ -395,15 +395,15 @@ namespace GarteDor.Droid.Common.UI
 			GetCallResponse l_response = p_task.Result;
 			switch (l_response.Status)
 			{
-				case EnumGetCallXXXXStatus.OK:
+				case EnumGetCallResponseStatus.OK:
 					string l_reservation_uid = l_response.Call.ReservationUID;
 					Core.Common.Data.CallItem l_call = new Core.Common.Data.CallItem(l_response.Call);
 					onGetCallSuccessed(l_call, l_reservation_uid);
 					break;
-				case EnumGetCallXXXXStatus.PASSENGER_NOT_FOUND:
+				case EnumGetCallResponseStatus.PASSENGER_NOT_FOUND:
 					MainModule.ProcessInvalidSession(this, l_response.Message);
 					break;
-				case EnumGetCallXXXXStatus.NOT_OK:
+				case EnumGetCallResponseStatus.NOT_OK:
 					onGetCallFailed(l_response.Message);
 					break;
 			}
