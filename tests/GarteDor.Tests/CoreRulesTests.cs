@@ -95,7 +95,7 @@ namespace GarteDor.Tests
         }
 
         [Fact]
-        public void InserCall_KeepsOneRowPerReservation_InitDropsUnlistedServices()
+        public void InsertCall_KeepsOneRowPerReservation_InitDropsUnlistedServices()
         {
             CallItem call = new CallItem { ServiceId = 7, Name = "Jo" };
             Operations.InsertCall(call, "r1");

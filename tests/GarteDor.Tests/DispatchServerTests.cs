@@ -86,7 +86,7 @@ namespace GarteDor.Tests
         }
 
         [Fact]
-        public void CallStart_ThenInserCall_LeavesARealCallRow()
+        public void CallStart_ThenInsertCall_LeavesARealCallRow()
         {
             string suid = SignIn();
             new ApplicationData(suid, "HT", "en").Start(null);
