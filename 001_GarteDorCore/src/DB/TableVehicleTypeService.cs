@@ -22,16 +22,12 @@ namespace GarteDor.Core.DB
         public TableVehicleTypeService()
         {
         }
-        /// <summary>
-        /// ServiceVehicleTypeInfo spells the hybrid flag ShowHyprid; the column is ShowHybrid, as
-        /// in VehicleType.
-        /// </summary>
         public TableVehicleTypeService(ServiceVehicleTypeInfo p_info)
         {
             ServiceId = p_info.ServiceId;
             VehicleTypeId = p_info.VehicleTypeId;
             ShowElectric = p_info.ShowElectric;
-            ShowHybrid = p_info.ShowHyprid;
+            ShowHybrid = p_info.ShowHybrid;
             ShowGaz = p_info.ShowGaz;
         }
 

@@ -24,7 +24,7 @@ namespace GarteDor.Core.Model
         public int ShowElectric { get; set; }
 
         [JsonProperty("d")]
-        public int ShowHyprid { get; set; }
+        public int ShowHybrid { get; set; }
 
         [JsonProperty("e")]
         public int ShowGaz { get; set; }
