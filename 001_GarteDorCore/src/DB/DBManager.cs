@@ -50,7 +50,7 @@ namespace GarteDor.Core.DB
         public const string TableNameService = "Service";
         public const string TableNameVehicleConfiguration = "VehicleConfiguration";
         public const string TableNameVehicleType = "VehicleType";
-        public const string TableVehicleTypeService = "VehicleType_Service";
+        public const string TableNameVehicleTypeService = "VehicleType_Service";
         public const string TableNamePayment = "Payment";
         public const string TableNameKeyValue = "KeyValue";
         public const string TableNameCall = "Call";

@@ -10,7 +10,7 @@ namespace GarteDor.Core.DB
     /// Which vehicle types a service offers and which fuel options each shows there (1 shows). A
     /// pair of service and type has one row; there is no single-column key.
     /// </summary>
-    [Table(DBManager.TableVehicleTypeService)]
+    [Table(DBManager.TableNameVehicleTypeService)]
     public class TableVehicleTypeService
     {
         public int ServiceId { get; set; }
