@@ -14,7 +14,7 @@ namespace GarteDor.Core.Model
 		, WAIT = Wait
 		, PASSENGER_NOT_FOUND = InvalidSession
 		, NOT_OK = Error
-		, Successeded = Ok
+		, Succeeded = Ok
 		, Waiting = Wait
 		, Failed = Error
 	}

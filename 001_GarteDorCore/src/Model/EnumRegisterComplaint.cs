@@ -12,7 +12,7 @@ namespace GarteDor.Core.Model
         InvalidSession = 100,
         Error = -1,
         // The screens use these names for the same codes.
-        Sucessded = Ok,
+        Succeeded = Ok,
         Failed = Error,
     }
 	#endregion

@@ -275,7 +275,7 @@ namespace GarteDor.Droid.Common.Dialogs
 
                 switch (response.Status)
                 {
-                    case EnumEstimationStatus.Successeded:
+                    case EnumEstimationStatus.Succeeded:
                         onCallEstimateSuccessed(response.Message);
                         break;
                     case EnumEstimationStatus.Waiting:

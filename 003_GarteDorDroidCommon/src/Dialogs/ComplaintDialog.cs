@@ -139,7 +139,7 @@ namespace GarteDor.Droid.Common.Dialogs
                 var result = p_task.Result;
                 switch (result.Status)
                 {
-                    case EnumRegisterComplaint.Sucessded:
+                    case EnumRegisterComplaint.Succeeded:
                         Toast.MakeText(this.Context, result.Message, ToastLength.Short).Show();
                         callback?.Invoke(p_task);
                         Dismiss();
