@@ -114,7 +114,7 @@ namespace GarteDor.Core.Business
 			return p_call.Persist();
         }
 
-		public static int UpdateAnimalLanguagesCallInfo(CallItem p_call, bool p_has_animal)
+		public static int UpdateAnimalCallInfo(CallItem p_call, bool p_has_animal)
 		{
 			p_call.HasAnimal = p_has_animal;
 

@@ -84,7 +84,7 @@ namespace GarteDor.Droid.Common.Views
 					l_call.HasAnimal = !l_call.HasAnimal;
 					updateAnimalButton();
 
-					if (Operations.UpdateAnimalLanguagesCallInfo(l_call, l_call.HasAnimal) <= 0)
+					if (Operations.UpdateAnimalCallInfo(l_call, l_call.HasAnimal) <= 0)
 					{
 						Toast.MakeText(Context, Resource.String.err_call_animal_update, ToastLength.Short).Show();
 					}

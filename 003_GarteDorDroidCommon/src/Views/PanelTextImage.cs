@@ -645,7 +645,7 @@ namespace GarteDor.Droid.Common.Views
                     CurrentCallManager.CurrentCall.HasAnimal = !CurrentCallManager.CurrentCall.HasAnimal;
                     updateAnimalButton();
                     // update animal in database
-                    int updated = GarteDor.Core.Business.Operations.UpdateAnimalLanguagesCallInfo(CurrentCallManager.CurrentCall, CurrentCallManager.CurrentCall.HasAnimal);
+                    int updated = GarteDor.Core.Business.Operations.UpdateAnimalCallInfo(CurrentCallManager.CurrentCall, CurrentCallManager.CurrentCall.HasAnimal);
                     if (updated <= 0)
                     {
                         Toast.MakeText(base.Context, Resource.String.err_call_animal_update, ToastLength.Short).Show();
