@@ -261,9 +261,7 @@ namespace GarteDor.Core.Business
 
 		public static VehicleType GetOptionsOnServiceVehicleType(int p_service_id, int p_vehicle_type_id)
 		{
-			VehicleType l_result = null;
-			l_result = TableVehicleTypeService.Get(p_service_id, p_vehicle_type_id);
-			return l_result;
+			return TableVehicleTypeService.Get(p_service_id, p_vehicle_type_id);
 		}
 
 		public static string GetServiceNote (int p_service_id, string p_language_code)
