@@ -25,31 +25,31 @@ namespace GarteDor.Core.Business
 		/// Each out flag marks whether its field is non-empty: first name, last name, then cell
 		/// number. The country code is not checked.
 		/// </summary>
-		public bool IsValid(out bool p_entry1, out bool p_entry2, out bool p_entry3)
+		public bool IsValid(out bool p_first_name_valid, out bool p_last_name_valid, out bool p_cell_valid)
 		{
 			int l_error = 0;
 
 
-			p_entry1 =
-				p_entry2 =
-				p_entry3 = true;
+			p_first_name_valid =
+				p_last_name_valid =
+				p_cell_valid = true;
 
 			// Length is read directly, so a null name throws instead of failing validation.
 			if (request.FirstName.Length == 0)
 			{
-				p_entry1 = false;
+				p_first_name_valid = false;
 				l_error++;
 			}
 
 			if (request.LastName.Length == 0)
 			{
-				p_entry2 = false;
+				p_last_name_valid = false;
 				l_error++;
 			}
 
 			if (request.CellNumber.Length == 0)
 			{
-				p_entry3 = false;
+				p_cell_valid = false;
 				l_error++;
 			}
 
