@@ -12,7 +12,7 @@ namespace GarteDor.Core.Business
 		VerifyCellNumberRequest request;
 		
 		public ValidateCode (string p_country_code, string p_cell, 
-		                     string p_reristration_uid,
+		                     string p_registration_uid,
 		                     string p_code, string p_language_code)
 		{
 #if __ANDROID__
@@ -24,7 +24,7 @@ namespace GarteDor.Core.Business
 
 			request.CountryCode = p_country_code;
 			request.CellNumber = p_cell;
-			request.RegistrationUID = p_reristration_uid;
+			request.RegistrationUID = p_registration_uid;
 			request.VerificationCode = p_code;
 			request.Os = l_os;
 			request.LanguageCode = p_language_code;			
