@@ -10,11 +10,11 @@ namespace GarteDor.Core.Business
     /// </summary>
     public class CallEstimateRetry
     {
-        private EstimateRideRetryRequest l_request;
+        private EstimateRideRetryRequest request;
 
         public CallEstimateRetry(string p_session_uid, string p_distance_request_uid, string p_language_code)
         {
-            this.l_request = new EstimateRideRetryRequest(p_session_uid, p_distance_request_uid, p_language_code);
+            this.request = new EstimateRideRetryRequest(p_session_uid, p_distance_request_uid, p_language_code);
         }
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace GarteDor.Core.Business
         {
             MobileClientProxy l_proxy = new MobileClientProxy(p_logger_action);
 
-            l_proxy.EstimateRetryAsync(this.l_request).ContinueWith(t =>
+            l_proxy.EstimateRetryAsync(this.request).ContinueWith(t =>
             {
                 p_callback?.Invoke(t);
             });
