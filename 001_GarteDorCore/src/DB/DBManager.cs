@@ -24,7 +24,7 @@ namespace GarteDor.Core.DB
         /// </summary>
         public static readonly int DBVersion = 6;
 
-        #region TABLES CONTANTS
+        #region TABLES CONSTANTS
 
         public const string TableKeyValue_DBVersion_key = "DBVersion";
         public const string TableKeyValue_LastCheckAppData_key = "LastCheckAppData";

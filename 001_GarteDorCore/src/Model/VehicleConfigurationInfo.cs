@@ -36,7 +36,7 @@ namespace GarteDor.Core.Model
 
         #endregion
 
-        #region Methodss
+        #region Methods
 
         public void Load(TableVehicleConfiguration p_vehicle)
         {
