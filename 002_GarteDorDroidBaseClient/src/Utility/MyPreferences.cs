@@ -12,7 +12,7 @@ namespace GarteDor.Droid.BaseClient.Utility {
 		protected const string CustomerUID_key = "cuid";
 		protected const string RegistrationUID_key = "reguid";
 		protected const string RegisteredPhone_key = "phone";
-		protected const string RegistredCountryCode_key = "country_code";
+		protected const string RegisteredCountryCode_key = "country_code";
 		protected const string FirstName_key = "first_name";
 		protected const string LastName_key = "last_name";
 
@@ -43,12 +43,12 @@ namespace GarteDor.Droid.BaseClient.Utility {
 			editor.PutString(RegisteredPhone_key, p_phone);
 		}
 
-		public string GetRegistredCountryCode () {
-			return preferences.GetString(RegistredCountryCode_key, "");
+		public string GetRegisteredCountryCode () {
+			return preferences.GetString(RegisteredCountryCode_key, "");
 		}
 
-		public void SetRegistredCountryCode (string p_country_code) {
-			editor.PutString(RegistredCountryCode_key, p_country_code);
+		public void SetRegisteredCountryCode (string p_country_code) {
+			editor.PutString(RegisteredCountryCode_key, p_country_code);
 		}
 
 		public string GetFirstName () {

@@ -114,8 +114,8 @@ namespace GarteDor.Droid.BaseClient.ui
 					l_tb_lastname.Text = lastName;
 			}
 
-			var l_registred_country_code = l_pref.GetRegistredCountryCode();
-			if (l_registred_country_code.Length != 0)
+			var l_registered_country_code = l_pref.GetRegisteredCountryCode();
+			if (l_registered_country_code.Length != 0)
 			{
 				var l_ddl_country = FindViewById<Spinner>(Resource.Id.ddl_country);
 				var l_adapter = l_ddl_country.Adapter as CountryAdapter;
@@ -124,7 +124,7 @@ namespace GarteDor.Droid.BaseClient.ui
 					int l_index;
 					// If no country matches, l_index stays -1 and is passed to SetSelection
 					// unchanged.
-					var l_country = l_adapter.GetItemByCode(l_registred_country_code, out l_index);
+					var l_country = l_adapter.GetItemByCode(l_registered_country_code, out l_index);
 					l_ddl_country.SetSelection(l_index);
 				}
 			}
@@ -177,10 +177,10 @@ namespace GarteDor.Droid.BaseClient.ui
 			l_action.Start(null, onRegisterUserComplete);
 		}
 
-		void serverValidateCode(string p_registred_country_code, string p_registred_phone, string p_registration_uid, string p_verification_code)
+		void serverValidateCode(string p_registered_country_code, string p_registered_phone, string p_registration_uid, string p_verification_code)
 		{
 			var string_language = Locale.Default.Language;
-			var l_action = new Core.Business.ValidateCode(p_registred_country_code, p_registred_phone, p_registration_uid, p_verification_code, string_language);
+			var l_action = new Core.Business.ValidateCode(p_registered_country_code, p_registered_phone, p_registration_uid, p_verification_code, string_language);
 
 			bool l_valid_registration_uid, l_valid_registration_date, l_valid_verification_code_uid;
 			if (!l_action.IsValid(out l_valid_registration_uid, out l_valid_registration_date, out l_valid_verification_code_uid))
@@ -235,13 +235,13 @@ namespace GarteDor.Droid.BaseClient.ui
 			ClearErrorMessage();
 
 			var preferences = new MyPreferences(this);
-			var registred_country_code = preferences.GetRegistredCountryCode();
+			var registered_country_code = preferences.GetRegisteredCountryCode();
 			var phone = preferences.GetRegisteredPhone();
 			var uid = preferences.GetRegistrationUID();
 			var txt_code = FindViewById<EditText>(Resource.Id.txt_code);
 			string code = txt_code.Text;
 
-			serverValidateCode(registred_country_code, phone, uid, code);
+			serverValidateCode(registered_country_code, phone, uid, code);
 		}
 
 		int onRegisterUserComplete(System.Threading.Tasks.Task<Core.Model.RegistrationResponse> task, string p_country_code, string p_cell, string p_firstname, string p_lastname)
@@ -271,7 +271,7 @@ namespace GarteDor.Droid.BaseClient.ui
 					// switch to code entry; OnResume and ActionValidateCode read them back later.
 					preferences.Edit();
 					preferences.SetRegisteredPhone(p_cell);
-					preferences.SetRegistredCountryCode(p_country_code);
+					preferences.SetRegisteredCountryCode(p_country_code);
 					preferences.SetRegistrationUID(task.Result.RegistrationUID);
 					preferences.SetFirstName(p_firstname);
 					preferences.SetLastName(p_lastname);

@@ -40,7 +40,7 @@ namespace GarteDor.Droid
                 {
                     // The country code is read only when a saved phone exists, so the number and
                     // code come from the same source.
-                    p_sim_country_code = preference.GetRegistredCountryCode();
+                    p_sim_country_code = preference.GetRegisteredCountryCode();
                     return phone;
                 }
             }
