@@ -22,14 +22,14 @@ namespace GarteDor.Droid.BaseClient.ui
 	[Activity(Label = "", ScreenOrientation = ScreenOrientation.Portrait, NoHistory = true)]
 	public class StartupActivity : BaseActivity
 	{
-		private MyServiceListenerReceiver reciever;
+		private MyServiceListenerReceiver receiver;
 
 		protected override void OnCreate(Android.OS.Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
 			this.Window.AddFlags(WindowManagerFlags.KeepScreenOn);
 			SetContentView(Resource.Layout.activity_startup);
-			reciever = new MyServiceListenerReceiver();
+			receiver = new MyServiceListenerReceiver();
 
 			MyPreferences preferences = new MyPreferences(this);
 			// An empty or whitespace customer UID means registration has not been completed.
@@ -43,14 +43,14 @@ namespace GarteDor.Droid.BaseClient.ui
 		{
 			base.OnResume();
 
-			if (reciever != null)
+			if (receiver != null)
 			{
-				reciever.RegisterForServiceUrlCompletedCallback(ServiceUrlComplete);
-				reciever.RegisterForGetCountriesCompletedCallback(GetCountriesCompleted);
+				receiver.RegisterForServiceUrlCompletedCallback(ServiceUrlComplete);
+				receiver.RegisterForGetCountriesCompletedCallback(GetCountriesCompleted);
 
 
-				RegisterReceiver(reciever, new IntentFilter("GarteDor.MyServiceListenerReceiver.CustomerServiceUrlCompleted"));
-				RegisterReceiver(reciever, new IntentFilter("GarteDor.MyServiceListenerReceiver.CountriesCompleted"));
+				RegisterReceiver(receiver, new IntentFilter("GarteDor.MyServiceListenerReceiver.CustomerServiceUrlCompleted"));
+				RegisterReceiver(receiver, new IntentFilter("GarteDor.MyServiceListenerReceiver.CountriesCompleted"));
 			}
 		}
 
@@ -58,10 +58,10 @@ namespace GarteDor.Droid.BaseClient.ui
 		{
 			base.OnPause();
 
-			if (reciever != null)
+			if (receiver != null)
 			{
-				reciever.UnRegisterAllCallbacks();
-				UnregisterReceiver(reciever);
+				receiver.UnRegisterAllCallbacks();
+				UnregisterReceiver(receiver);
 			}
 		}
 
