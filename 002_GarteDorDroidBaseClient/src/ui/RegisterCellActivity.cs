@@ -56,8 +56,8 @@ namespace GarteDor.Droid.BaseClient.ui
 			FindViewById(Resource.Id.btn_back).Click += (object sender, EventArgs e) =>
 			{
 				FindViewById(Resource.Id.btn_have_code).Visibility = ViewStates.Visible;
-				View l_v1 = FindViewById (Resource.Id.pnl_register);
-				AnimationUtility.CrossfadeViews(FindViewById(Resource.Id.pnl_validate_code), l_v1, Consts.ShortAnimationDuration);
+				View l_pnl_register = FindViewById (Resource.Id.pnl_register);
+				AnimationUtility.CrossfadeViews(FindViewById(Resource.Id.pnl_validate_code), l_pnl_register, Consts.ShortAnimationDuration);
 			};
 			FindViewById(Resource.Id.btn_have_code).Click += (object sender, EventArgs e) =>
 			{
@@ -66,9 +66,9 @@ namespace GarteDor.Droid.BaseClient.ui
 				// validation needs one.
 				if (preferences.GetRegistrationUID().Length != 0)
 				{
-					View l_v1 = FindViewById (Resource.Id.pnl_register);
-					View l_v2 = FindViewById (Resource.Id.pnl_validate_code);
-					AnimationUtility.CrossfadeViews(l_v1, l_v2, Consts.ShortAnimationDuration);
+					View l_pnl_register = FindViewById (Resource.Id.pnl_register);
+					View l_pnl_validate_code = FindViewById (Resource.Id.pnl_validate_code);
+					AnimationUtility.CrossfadeViews(l_pnl_register, l_pnl_validate_code, Consts.ShortAnimationDuration);
 				}
 				else
 				{
@@ -86,9 +86,9 @@ namespace GarteDor.Droid.BaseClient.ui
 			// shown straight away.
 			if (!string.IsNullOrEmpty(l_pref.GetRegistrationUID()))
 			{
-				View l_v1 = FindViewById (Resource.Id.pnl_register);
-				View l_v2 = FindViewById (Resource.Id.pnl_validate_code);
-				AnimationUtility.CrossfadeViews(l_v1, l_v2, Consts.ShortAnimationDuration);
+				View l_pnl_register = FindViewById (Resource.Id.pnl_register);
+				View l_pnl_validate_code = FindViewById (Resource.Id.pnl_validate_code);
+				AnimationUtility.CrossfadeViews(l_pnl_register, l_pnl_validate_code, Consts.ShortAnimationDuration);
 				FindViewById(Resource.Id.btn_have_code).Visibility = ViewStates.Visible;
 			}
 			else
@@ -277,9 +277,9 @@ namespace GarteDor.Droid.BaseClient.ui
 					preferences.SetLastName(p_lastname);
 					preferences.Save();
 
-					View l_v1 = FindViewById (Resource.Id.pnl_register);
-					View l_v2 = FindViewById (Resource.Id.pnl_validate_code);
-					AnimationUtility.CrossfadeViews(l_v1, l_v2, Consts.ShortAnimationDuration);
+					View l_pnl_register = FindViewById (Resource.Id.pnl_register);
+					View l_pnl_validate_code = FindViewById (Resource.Id.pnl_validate_code);
+					AnimationUtility.CrossfadeViews(l_pnl_register, l_pnl_validate_code, Consts.ShortAnimationDuration);
 				}
 			});
 			return 0;
