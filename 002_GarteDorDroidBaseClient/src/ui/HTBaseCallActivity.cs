@@ -506,10 +506,10 @@ namespace GarteDor.Droid.BaseClient.ui
                         case EnumAvailableDriversStatus.NewServiceUrl:
                             fragmentServiceMap.ClearVehicles();
 
-                            AvailableDriversResponse o = p_task.Result;
-                            if (!Cache.Services.GetServiceUrl().Equals(o.ServiceUrl))
+                            AvailableDriversResponse l_response = p_task.Result;
+                            if (!Cache.Services.GetServiceUrl().Equals(l_response.ServiceUrl))
                             {
-                                Cache.Services.PersistServiceUrl(o.ServiceUrl);
+                                Cache.Services.PersistServiceUrl(l_response.ServiceUrl);
                             }
 
                             getApplicationData();
@@ -696,12 +696,12 @@ namespace GarteDor.Droid.BaseClient.ui
                return;
             }
 
-            ApplicationData l_di = new ApplicationData(
+            ApplicationData l_application_data = new ApplicationData(
                 l_session_uid,
                 this.GetApplicationId(),
                 Locale.Default.Language);
             ShowProgress(Resource.String.msg_wait);
-            l_di.StartAsync(null, this);
+            l_application_data.StartAsync(null, this);
         }
 
 
