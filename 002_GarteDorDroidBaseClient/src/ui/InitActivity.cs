@@ -144,9 +144,9 @@ namespace GarteDor.Droid.BaseClient.ui
 
 		private void getApplicationDataComplete(int p_status)
 		{
-			// Status 100 is handled as an invalid session; any other status goes on to the booking
-			// screen.
-			if (p_status == 100)
+			// An invalid session goes to the invalid-session screen; any other status goes on to the
+			// booking screen.
+			if (p_status == (int)EnumApplicationDataStatus.InvalidSession)
 			{
 				Common.MainModule.ProcessInvalidSession(this, this.Resources.GetString(Resource.String.err_invalid_session));
 				return;

@@ -12,6 +12,7 @@ using File = Java.IO.File;
 using Android.Views;
 using Android.Content.PM;
 using GarteDor.Core.DB;
+using GarteDor.Core.Model;
 
 namespace GarteDor.Droid.BaseClient.ui
 {
@@ -88,13 +89,13 @@ namespace GarteDor.Droid.BaseClient.ui
 		}
 
 		/// <summary>
-		/// A status other than 0, or failing to start the country request, closes the screen
+		/// A status other than Ok, or failing to start the country request, closes the screen
 		/// without a message.
 		/// </summary>
 		private void ServiceUrlComplete(int p_status)
 		{
 			//complete registration from Country data from Server
-			if (p_status == 0)
+			if (p_status == (int)EnumGetCustomerServiceUrlStatus.Ok)
 			{
 				// if call countries from server data return false
 				if (!ServiceProxy.StartServiceToRetreiveCountries(this))
@@ -111,8 +112,8 @@ namespace GarteDor.Droid.BaseClient.ui
 
 		void GetCountriesCompleted(int p_status)
 		{
-			// A status other than 0 leaves the screen open with no further action.
-			if (p_status == 0)
+			// A status other than Ok leaves the screen open with no further action.
+			if (p_status == (int)EnumGetCountriesStatus.Ok)
 			{
 				StartActivity(typeof(RegisterCellActivity));
 				Finish();
