@@ -238,11 +238,11 @@ namespace GarteDor.Droid.Common.Dialogs
         /// Polls the server with the request id from a Waiting reply, reusing the same completion
         /// handler.
         /// </summary>
-        protected void RetryEstimation(string p_distance_resquest_uid)
+        protected void RetryEstimation(string p_distance_request_uid)
         {
             try
             {
-                new CallEstimateRetry(sessionUID, p_distance_resquest_uid, languageCode).Start(null, onCallEstimateCompleted);
+                new CallEstimateRetry(sessionUID, p_distance_request_uid, languageCode).Start(null, onCallEstimateCompleted);
             }
             catch
             {
@@ -276,7 +276,7 @@ namespace GarteDor.Droid.Common.Dialogs
                 switch (response.Status)
                 {
                     case EnumEstimationStatus.Succeeded:
-                        onCallEstimateSuccessed(response.Message);
+                        onCallEstimateSucceeded(response.Message);
                         break;
                     case EnumEstimationStatus.Waiting:
                         l_retrying = onCallEstimateWait(response.RequestUID);
@@ -299,7 +299,7 @@ namespace GarteDor.Droid.Common.Dialogs
             }
         }
 
-        private void onCallEstimateSuccessed(string p_message)
+        private void onCallEstimateSucceeded(string p_message)
         {
             owner.RunOnUiThread(() =>
             {

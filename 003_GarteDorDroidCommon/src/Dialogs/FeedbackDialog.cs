@@ -54,7 +54,7 @@ namespace GarteDor.Droid.Common.Dialogs
 
             // Labels are requested as soon as the dialog is created; the form is only revealed by
             // the crossfade in the completion handler.
-            new FeedbackService().GetFeedbackLabels(sessionUid, serviceId, Locale.Default.Language, OnGetLabaledComplete);
+            new FeedbackService().GetFeedbackLabels(sessionUid, serviceId, Locale.Default.Language, OnGetLabelsComplete);
         }
 
         protected override void SetupUI()
@@ -102,7 +102,7 @@ namespace GarteDor.Droid.Common.Dialogs
             }
         }
 
-        private void OnGetLabaledComplete(Task<GetFeedbackServiceFormTypeLabelsResponse> p_task)
+        private void OnGetLabelsComplete(Task<GetFeedbackServiceFormTypeLabelsResponse> p_task)
         {
             activity.RunOnUiThread(delegate () {
                 // The form is revealed even on failure, leaving a usable dialog with the layout's

@@ -33,7 +33,7 @@ namespace GarteDor.Droid.Common.Fragments
         private List<ServiceInfoPlus> Services;
         private IServiceChangeListener serviceChangeListener;
         private IMapActions mapActionsListener;
-		private const int HorizonralSpacing = 10;
+		private const int HorizontalSpacing = 10;
 
 		public override void OnCreate(Bundle savedInstanceState)
 		{
@@ -45,7 +45,7 @@ namespace GarteDor.Droid.Common.Fragments
 		{
 			View view = inflater.Inflate(Resource.Layout.fragment_services_navigation, container, false);
 			recyclerView = view.FindViewById<RecyclerView>(Resource.Id.recycler_view);
-			recyclerView.AddItemDecoration(new HorizontalSpaceItemDecoration(HorizonralSpacing));
+			recyclerView.AddItemDecoration(new HorizontalSpaceItemDecoration(HorizontalSpacing));
 			recyclerView.HasFixedSize = true;
 			// serviceChangeListener is passed here, so it must already be set by OnAttach, which
 			// runs before OnCreateView.

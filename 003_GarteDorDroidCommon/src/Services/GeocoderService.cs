@@ -47,10 +47,10 @@ namespace GarteDor.Droid.Common.Services
             {
             }
 
-            deleverResultToReceiver(1, address);
+            deliverResultToReceiver(1, address);
         }
 
-        private void deleverResultToReceiver(int p_result_code, string p_address)
+        private void deliverResultToReceiver(int p_result_code, string p_address)
         {
         }
     }

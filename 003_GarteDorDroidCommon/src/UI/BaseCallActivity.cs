@@ -167,7 +167,7 @@ namespace GarteDor.Droid.Common.UI
 			switch (l_response.Status)
 			{
 				case EnumStartCallStatus.OK:
-					onStartCallSuccessed(l_response.ReservationUID);
+					onStartCallSucceeded(l_response.ReservationUID);
 					break;
 				// An unknown session ends here without hiding progress; ProcessInvalidSession
 				// takes over the screen.
@@ -182,7 +182,7 @@ namespace GarteDor.Droid.Common.UI
 			}
 		}
 
-		private void onStartCallSuccessed(string p_reservation_uid)
+		private void onStartCallSucceeded(string p_reservation_uid)
 		{
 			// The call is stored locally before any UI change, so it is recorded even if the
 			// activity finishes right after.
@@ -222,14 +222,14 @@ namespace GarteDor.Droid.Common.UI
 		/// retries.
 		/// </summary>
 		protected int EstimationRetry = 0;
-		protected void RetryEstimation(string p_distance_resquest_uid)
+		protected void RetryEstimation(string p_distance_request_uid)
 		{
 			BasePreferences prefService = new BasePreferences(this);
 			string l_session_uid = prefService.GetSessionUID();
 
 			try
 			{
-				new CallEstimateRetry(l_session_uid, p_distance_resquest_uid, Java.Util.Locale.Default.Language).Start(null, onCallEstimateCompleted);
+				new CallEstimateRetry(l_session_uid, p_distance_request_uid, Java.Util.Locale.Default.Language).Start(null, onCallEstimateCompleted);
 			}
 			catch
 			{
@@ -259,7 +259,7 @@ namespace GarteDor.Droid.Common.UI
 					onCallEstimateFailed(l_response.Message);
 					break;
 				case EnumEstimationStatus.OK:
-					onCallEstimateSuccessed(l_response.Message);
+					onCallEstimateSucceeded(l_response.Message);
 					break;
 				case EnumEstimationStatus.WAIT:
 					onCallEstimateWait(l_response.RequestUID);
@@ -272,7 +272,7 @@ namespace GarteDor.Droid.Common.UI
 			}
 		}
 
-		private void onCallEstimateSuccessed(string p_message)
+		private void onCallEstimateSucceeded(string p_message)
 		{
 			// Declared before the builder so the close handler can capture it; the handler only
 			// runs after Create has assigned it.

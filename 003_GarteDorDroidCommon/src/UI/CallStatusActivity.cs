@@ -146,7 +146,7 @@ namespace GarteDor.Droid.Common.UI
 					// tapped item.
 					string l_reservation_uid = l_response.Call.ReservationUID;
 					Core.Common.Data.CallItem l_call = new Core.Common.Data.CallItem(l_response.Call);
-					onGetCallSuccessed(l_call, l_reservation_uid);
+					onGetCallSucceeded(l_call, l_reservation_uid);
 					break;
 				case EnumGetCallResponseStatus.PASSENGER_NOT_FOUND:
 					MainModule.ProcessInvalidSession(this, l_response.Message);
@@ -157,7 +157,7 @@ namespace GarteDor.Droid.Common.UI
 			}
 		}
 
-		private void onGetCallSuccessed(Core.Common.Data.CallItem p_call, string p_reservation_uid)
+		private void onGetCallSucceeded(Core.Common.Data.CallItem p_call, string p_reservation_uid)
 		{
 			RunOnUiThread(() =>
 			{
@@ -314,10 +314,10 @@ namespace GarteDor.Droid.Common.UI
 		{
 			// The position comes from the adapter's current list; a refresh replaces that list, so
 			// the index is read at click time.
-			Call l_selecteItem = adapter.Calls[p_position];
-			if (l_selecteItem != null)
+			Call l_selectedItem = adapter.Calls[p_position];
+			if (l_selectedItem != null)
 			{
-				GetSelectedCallFromServer(l_selecteItem.ReservationUID, applicationId);
+				GetSelectedCallFromServer(l_selectedItem.ReservationUID, applicationId);
 			}
 		}
 
@@ -398,7 +398,7 @@ namespace GarteDor.Droid.Common.UI
 				case EnumGetCallResponseStatus.OK:
 					string l_reservation_uid = l_response.Call.ReservationUID;
 					Core.Common.Data.CallItem l_call = new Core.Common.Data.CallItem(l_response.Call);
-					onGetCallSuccessed(l_call, l_reservation_uid);
+					onGetCallSucceeded(l_call, l_reservation_uid);
 					break;
 				case EnumGetCallResponseStatus.PASSENGER_NOT_FOUND:
 					MainModule.ProcessInvalidSession(this, l_response.Message);
@@ -409,7 +409,7 @@ namespace GarteDor.Droid.Common.UI
 			}
 		}
 
-		private void onGetCallSuccessed(Core.Common.Data.CallItem p_call, string p_reservation_uid)
+		private void onGetCallSucceeded(Core.Common.Data.CallItem p_call, string p_reservation_uid)
 		{
 			RunOnUiThread(() =>
 			{
