@@ -26,7 +26,7 @@ namespace GarteDor.Droid.Common
         {
             base.OnCreate();
 
-            ServiceProxy.StartServiceToRetreiveLastKnownLocation(this);
+            ServiceProxy.StartServiceToRetrieveLastKnownLocation(this);
 
             var dbDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             Operations.InitDatabase(dbDir, ServiceDispatchUrl);

@@ -68,7 +68,7 @@ namespace GarteDor.Droid.BaseClient.ui
 
 		void startRegistration()
 		{
-			bool started = ServiceProxy.StartServiceToRetreiveCustomerServiceUrl(this, HTConsts.ApplicationID);
+			bool started = ServiceProxy.StartServiceToRetrieveCustomerServiceUrl(this, HTConsts.ApplicationID);
 
 			// If the URL service was not started, local country data decides the next step: load
 			// countries when the table is empty, otherwise open registration directly.
@@ -77,7 +77,7 @@ namespace GarteDor.Droid.BaseClient.ui
 				if (DBManager.IsCountryEmpty())
 				{
 					//complete registration from Country data in DB
-					ServiceProxy.StartServiceToRetreiveCountries(this);
+					ServiceProxy.StartServiceToRetrieveCountries(this);
 				}
 				else
 				{
@@ -98,7 +98,7 @@ namespace GarteDor.Droid.BaseClient.ui
 			if (p_status == (int)EnumGetCustomerServiceUrlStatus.Ok)
 			{
 				// if call countries from server data return false
-				if (!ServiceProxy.StartServiceToRetreiveCountries(this))
+				if (!ServiceProxy.StartServiceToRetrieveCountries(this))
 				{
 					Finish();
 				}

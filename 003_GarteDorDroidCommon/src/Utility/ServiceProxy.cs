@@ -13,19 +13,19 @@ namespace GarteDor.Droid.Common.Utility
 		/// <summary>
 		/// ServiceUrlService reads the application id from the "app_id" extra.
 		/// </summary>
-		public static bool StartServiceToRetreiveCustomerServiceUrl(Context p_context, string p_application_id)
+		public static bool StartServiceToRetrieveCustomerServiceUrl(Context p_context, string p_application_id)
 		{
 			Intent l_intent = new Intent(p_context, typeof(ServiceUrlService));
 			l_intent.PutExtra("app_id", p_application_id);
 			return p_context.StartService(l_intent) != null;
 		}
 
-		public static bool StartServiceToRetreiveCountries(Context p_context)
+		public static bool StartServiceToRetrieveCountries(Context p_context)
 		{
 			return p_context.StartService(new Intent(p_context, typeof(GetCountriesService))) != null;
 		}
 
-		public static bool StartServiceToRetreiveLastKnownLocation(Context p_context)
+		public static bool StartServiceToRetrieveLastKnownLocation(Context p_context)
 		{
 			return p_context.StartService(new Intent(p_context, typeof(LastKnownLocationService))) != null;
 		}
