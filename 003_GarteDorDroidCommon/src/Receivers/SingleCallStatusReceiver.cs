@@ -12,7 +12,7 @@ namespace GarteDor.Droid.Common.Receivers
         /// Senders and the receiver both use this constant, so the action text can change in this
         /// one place.
         /// </summary>
-        public const string ReceiverAction_GetSignleCallStatus = "GarteDor.ReceiverAction.GetSignleCallStatus";
+        public const string ReceiverAction_GetSingleCallStatus = "GarteDor.ReceiverAction.GetSignleCallStatus";
 
         public Action<string> OnCompletedCallback;
         public Action OnStartCallback;
@@ -25,13 +25,13 @@ namespace GarteDor.Droid.Common.Receivers
         {
             string action = p_intent.Action;
 
-            if (action == ReceiverAction_GetSignleCallStatus)
+            if (action == ReceiverAction_GetSingleCallStatus)
             {
-                processSignleCallStatusAction(p_intent);
+                processSingleCallStatusAction(p_intent);
             }
         }
 
-        private void processSignleCallStatusAction(Intent p_intent)
+        private void processSingleCallStatusAction(Intent p_intent)
         {
             // "csc" true completes with "call_status_val", which may be null. False or absent
             // means start. A missing bundle throws.
@@ -55,14 +55,14 @@ namespace GarteDor.Droid.Common.Receivers
 
         public static void BroadcastForStart(Context p_context)
         {
-            Intent intent = new Intent(SingleCallStatusReceiver.ReceiverAction_GetSignleCallStatus);
+            Intent intent = new Intent(SingleCallStatusReceiver.ReceiverAction_GetSingleCallStatus);
             intent.PutExtra("csc", false);
             p_context.SendBroadcast(intent);
         }
 
         public static void BroadcastForComplete(Context p_context, string p_message)
         {
-            Intent intent = new Intent(SingleCallStatusReceiver.ReceiverAction_GetSignleCallStatus);
+            Intent intent = new Intent(SingleCallStatusReceiver.ReceiverAction_GetSingleCallStatus);
             intent.PutExtra("call_status_val", p_message);
             // Both extras go on one intent, so the receiver reads the message only when "csc" is
             // true.

@@ -522,7 +522,7 @@ namespace GarteDor.Droid.Common.UI
 		protected override void OnResume()
 		{
 			base.OnResume();
-			RegisterReceiver(receiver, new IntentFilter(Receivers.SingleCallStatusReceiver.ReceiverAction_GetSignleCallStatus));
+			RegisterReceiver(receiver, new IntentFilter(Receivers.SingleCallStatusReceiver.ReceiverAction_GetSingleCallStatus));
 
 			if (timer == null)
 			{
