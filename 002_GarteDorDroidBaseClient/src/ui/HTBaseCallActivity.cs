@@ -36,7 +36,7 @@ namespace GarteDor.Droid.BaseClient.ui
     /// Base screen for booking a ride: wires the service list, the map fragment and the
     /// call-options bottom sheet, and fills the current call before booking or estimating.
     /// </summary>
-    public abstract class HTBaseCallActivity : BaseCallActivity, IOnMapReady, IMapActions, ICallOptions, IApplicationDataListener, IAvailableVehicles, IServiceChangeListener, TouchableWrapper.IUpdateMapAfterUserInterection
+    public abstract class HTBaseCallActivity : BaseCallActivity, IOnMapReady, IMapActions, ICallOptions, IApplicationDataListener, IAvailableVehicles, IServiceChangeListener, TouchableWrapper.IUpdateMapAfterUserInteraction
     {
 		
         CallOptionsFragment fragmentCallOption;
@@ -638,7 +638,7 @@ namespace GarteDor.Droid.BaseClient.ui
 
         // called when user swipe or scale map interactively
 
-        public void OnUpdateMapAfterUserInterection()
+        public void OnUpdateMapAfterUserInteraction()
         {
             fragmentServiceMap.SetPickupAsCameraTarget();
             ResolveLocation(fragmentServiceMap.PickupPosition.Latitude, fragmentServiceMap.PickupPosition.Longitude, false);

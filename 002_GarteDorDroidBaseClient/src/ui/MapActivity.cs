@@ -35,16 +35,16 @@ namespace GarteDor.Droid.BaseClient.ui
     /// OnMapReady.
     /// </summary>
     [Activity(Label = "MapActivity")]
-    public class MapActivity : BaseActivity, IOnMapReadyCallback, TouchableWrapper.IUpdateMapAfterUserInterection
+    public class MapActivity : BaseActivity, IOnMapReadyCallback, TouchableWrapper.IUpdateMapAfterUserInteraction
     {
         protected GoogleMap map;
         protected Android.Gms.Maps.Model.Marker marker;
 
         /// <summary>
-        /// Required by TouchableWrapper.IUpdateMapAfterUserInterection; this activity does nothing
+        /// Required by TouchableWrapper.IUpdateMapAfterUserInteraction; this activity does nothing
         /// after user drags or zooms.
         /// </summary>
-        public void OnUpdateMapAfterUserInterection()
+        public void OnUpdateMapAfterUserInteraction()
         {
         }
 

@@ -6,7 +6,7 @@ using Android.Widget;
 namespace GarteDor.Droid.Common.Utility.TouchableWrapper
 {
 	/// <summary>
-	/// Frame put around the map. The screen hosting it implements IUpdateMapAfterUserInterection and
+	/// Frame put around the map. The screen hosting it implements IUpdateMapAfterUserInteraction and
 	/// is told when the user has moved the map by hand: on the touch's Up after a Move. A touch
 	/// without a Move (a tap) tells nothing.
 	/// </summary>
@@ -30,15 +30,15 @@ namespace GarteDor.Droid.Common.Utility.TouchableWrapper
 					break;
 				case MotionEventActions.Up:
 					if (moved)
-						((IUpdateMapAfterUserInterection)Context).OnUpdateMapAfterUserInterection();
+						((IUpdateMapAfterUserInteraction)Context).OnUpdateMapAfterUserInteraction();
 					break;
 			}
 			return base.DispatchTouchEvent(e);
 		}
 
-		public interface IUpdateMapAfterUserInterection
+		public interface IUpdateMapAfterUserInteraction
 		{
-			void OnUpdateMapAfterUserInterection();
+			void OnUpdateMapAfterUserInteraction();
 		}
 	}
 }
