@@ -27,7 +27,7 @@ namespace GarteDor.Droid.Common {
 		/// </summary>
 		public const string IntentExtraKey_Service_Name                     = "name";
 		public const string IntentExtraKey_Service_ShowEstimation           = "show_estimation";
-		public const string IntentExtraKey_Service_DefaulZoom               = "map_zoom";
+		public const string IntentExtraKey_Service_DefaultZoom              = "map_zoom";
 		public const string IntentExtraKey_Service_ShowDriverNote           = "show_driver_note";
 		public const string IntentExtraKey_Service_SourceAddress            = "source_address";
 		public const string IntentExtraKey_Service_CustomerName             = "customer_name";
