@@ -31,10 +31,10 @@ namespace GarteDor.Droid.Common
 			for (int i = 0; i < childCount; i++)
 			{
 				var child = parent.GetChildAt(i);
-				var params2 = (RecyclerView.LayoutParams)child.LayoutParameters;
+				var childParams = (RecyclerView.LayoutParams)child.LayoutParameters;
 				// The divider starts below the child's bottom margin; e.g. child bottom 120 with
 				// margin 8 and a 2px drawable gives bounds 128 to 130.
-				int top = child.Bottom + params2.BottomMargin;
+				int top = child.Bottom + childParams.BottomMargin;
 				int bottom = top + mDivider.IntrinsicHeight;
 				mDivider.SetBounds(left, top, right, bottom);
 				mDivider.Draw(c);

@@ -39,11 +39,11 @@ namespace GarteDor.Droid.Common {
 			
 			Address location = locations[0];
 			// The provider name is not used; only latitude and longitude are filled.
-			Android.Locations.Location p1 = new Android.Locations.Location("");
-			p1.Latitude = location.Latitude;
-			p1.Longitude = location.Longitude;
+			Android.Locations.Location result = new Android.Locations.Location("");
+			result.Latitude = location.Latitude;
+			result.Longitude = location.Longitude;
 
-			return p1;
+			return result;
 		}
 
 		/// <summary>

@@ -36,7 +36,7 @@ namespace GarteDor.Droid.Common.Fragments
         {
             void OnTick();
 
-            void OnItemClick(string l_reservation_uid);
+            void OnItemClick(string p_reservation_uid);
         }
 
 

@@ -92,11 +92,11 @@ namespace GarteDor.Droid.Common.Fragments
 		/// Must run after OnCreateView so htMap exists; wires the map's listeners and its parent
 		/// activity.
 		/// </summary>
-		public void InitMap(IAvailableVehicles p_interface1, IMapActions p_interface2, IOnMapReady p_interface3, BaseCallActivity p_parent)
+		public void InitMap(IAvailableVehicles p_available_vehicles_listener, IMapActions p_map_actions_listener, IOnMapReady p_map_ready_listener, BaseCallActivity p_parent)
 		{
-			htMap.SetAvailableVehiclesListener(p_interface1);
-			htMap.SetIMapActionListener(p_interface2);
-			htMap.SetOnMapReadyListener(p_interface3);
+			htMap.SetAvailableVehiclesListener(p_available_vehicles_listener);
+			htMap.SetIMapActionListener(p_map_actions_listener);
+			htMap.SetOnMapReadyListener(p_map_ready_listener);
 			htMap.ParentActivity = p_parent;
 		}
 

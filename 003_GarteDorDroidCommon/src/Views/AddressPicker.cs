@@ -89,10 +89,10 @@ namespace GarteDor.Droid.Common.Views
 				l_completionThreshold = 3;
 			}
 
-			LayoutInflater l_view = p_context.GetSystemService(Context.LayoutInflaterService) as LayoutInflater;
+			LayoutInflater l_inflater = p_context.GetSystemService(Context.LayoutInflaterService) as LayoutInflater;
 			// Subclasses may swap the layout through getLayoutId, but it must still contain the
 			// autocomplete and img ids.
-			view = l_view.Inflate(getLayoutId(), this, true);
+			view = l_inflater.Inflate(getLayoutId(), this, true);
 			view.SetPadding(0, 0, 0, 0);
 			autocomplete = view.FindViewById<AutoCompleteTextView>(Resource.Id.autocomplete);
 			autocomplete.Hint = l_hint;

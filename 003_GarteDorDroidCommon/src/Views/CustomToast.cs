@@ -28,10 +28,10 @@ namespace GarteDor.Droid.Common.Views
 		/// <summary>
 		/// The flag chooses between the success and fail icons.
 		/// </summary>
-		public CustomToast(Activity p_activity, string p_message, bool p_flag, View p_view) : base(p_activity)
+		public CustomToast(Activity p_activity, string p_message, bool p_success, View p_view) : base(p_activity)
 		{
 			Message = p_message;
-			Type = p_flag ? EnumToastMessageType.Success : EnumToastMessageType.Fail;
+			Type = p_success ? EnumToastMessageType.Success : EnumToastMessageType.Fail;
 			CustomResId = 0;
 			setupView(p_activity, p_view);
 		}
