@@ -165,13 +165,13 @@ namespace GarteDor.Droid.Common.UI
 
 				// service info from db
 				string l_service_name;
-				bool l_map_show_service_icon;
+				bool l_allow_call_cancel;
 				float l_map_zoom_level =
-					DBManager.GetServiceMapZoomAndServiceName(p_call.ServiceId, out l_service_name, out l_map_show_service_icon);
+					DBManager.GetServiceMapZoomAndServiceName(p_call.ServiceId, out l_service_name, out l_allow_call_cancel);
 
 				// call info for status activity
 				Core.Common.Data.CallItemForStatus l_call_item =
-					new Core.Common.Data.CallItemForStatus(l_service_name, l_map_zoom_level, p_reservation_uid, l_map_show_service_icon, p_call);
+					new Core.Common.Data.CallItemForStatus(l_service_name, l_map_zoom_level, p_reservation_uid, l_allow_call_cancel, p_call);
 
 				CallStatusActivity.Show(this, l_call_item);
 			});
@@ -417,15 +417,15 @@ namespace GarteDor.Droid.Common.UI
 
 				// service info from db
 				string l_service_name;
-				bool l_map_show_service_icon;
-				// Zoom, service name and icon flag come from the local database by the call's
+				bool l_allow_call_cancel;
+				// Zoom, service name and cancel flag come from the local database by the call's
 				// service id, not from the server reply.
 				float l_map_zoom_level = 
-					DBManager.GetServiceMapZoomAndServiceName(p_call.ServiceId, out l_service_name, out l_map_show_service_icon);
+					DBManager.GetServiceMapZoomAndServiceName(p_call.ServiceId, out l_service_name, out l_allow_call_cancel);
 
 				// call info for status activity
 				Core.Common.Data.CallItemForStatus l_call_item =
-					new Core.Common.Data.CallItemForStatus(l_service_name, l_map_zoom_level, p_reservation_uid, l_map_show_service_icon, p_call);
+					new Core.Common.Data.CallItemForStatus(l_service_name, l_map_zoom_level, p_reservation_uid, l_allow_call_cancel, p_call);
 
 				CallStatusActivity.Show(this, l_call_item);
 			});
