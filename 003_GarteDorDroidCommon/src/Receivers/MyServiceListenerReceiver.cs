@@ -12,7 +12,6 @@ namespace GarteDor.Droid.Common.Receivers
     [BroadcastReceiver(Exported = false)]
     public class MyServiceListenerReceiver : BroadcastReceiver
     {
-        // The switch below uses the raw numbers 0 and 1, which equal Check and ApplicationData.
         public enum EnumReceiverActionExtra_ApplicationData { Check, ApplicationData }
         
         public const string ReceiverAction_ApplicationDataStart = "GarteDor.MyServiceListenerReceiver.ApplicationDataStart";
@@ -45,7 +44,7 @@ namespace GarteDor.Droid.Common.Receivers
                 switch (action_intent)
                 {
                     //Site check
-                    case 0:                        
+                    case (int)EnumReceiverActionExtra_ApplicationData.Check:
 
                         if (CheckAppCompletedCallback != null)
                         {
@@ -59,7 +58,7 @@ namespace GarteDor.Droid.Common.Receivers
                         break;
 
                     //Application data (car classes)
-                    case 1:
+                    case (int)EnumReceiverActionExtra_ApplicationData.ApplicationData:
 
                         if (AppDataCompletedCallback != null)
                         {
