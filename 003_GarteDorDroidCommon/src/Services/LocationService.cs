@@ -105,8 +105,8 @@ namespace GarteDor.Droid.Common.Services
             // AppSettings supplies the minimum time, in milliseconds, and the minimum distance, in
             // metres, between updates. Callbacks arrive on the looper of the calling thread.
             locationManager.RequestLocationUpdates(locationProvider
-                                                   , (long)Cache.AppSettings.LocationUpdateInterval
-                                                   , (float)Cache.AppSettings.LocationUpdateDistance
+                                                   , Cache.AppSettings.LocationUpdateInterval
+                                                   , Cache.AppSettings.LocationUpdateDistance
                                                    , this);
 
             RequestUpdates = true;
