@@ -229,8 +229,7 @@ namespace GarteDor.Droid.Common.Fragments
             {
                 var context = parent.Context;
                 var row_view = LayoutInflater.From(context).Inflate(Resource.Layout.row_service_navigation, parent, false);
-                ViewHolder view = new ViewHolder(row_view, OnItemClick);
-                return view;
+                return new ViewHolder(row_view, OnItemClick);
             }
 
             public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

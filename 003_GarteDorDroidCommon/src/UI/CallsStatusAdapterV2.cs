@@ -48,8 +48,7 @@ namespace GarteDor.Droid.Common.UI {
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup p_parent, int p_view_type) {
             View v = LayoutInflater.From(p_parent.Context).
                             Inflate(Resource.Layout.row_call_status, p_parent, false);
-            var vh = new MyView(v);
-            return vh;
+            return new MyView(v);
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position) {
