@@ -85,9 +85,7 @@ namespace GarteDor.Droid.Common.Dialogs
 
         bool shareTrip()
         {
-            string phone = FindViewById<TextInputEditText>(Resource.Id.txt_phone).Text.Trim
-
-            ();
+            string phone = FindViewById<TextInputEditText>(Resource.Id.txt_phone).Text.Trim();
 
             // Only emptiness is checked here; the phone format is left to the server's response.
             if (phone.Length == 0)
