@@ -339,16 +339,16 @@ namespace GarteDor.Droid.Common.Fragments
         /// </summary>
         private class HorizontalSpaceItemDecoration : RecyclerView.ItemDecoration
 		{
-			private int horizontalSpaceHeight;
+			private int horizontalSpaceWidth;
 
-			public HorizontalSpaceItemDecoration(int horizontalSpaceHeight)
+			public HorizontalSpaceItemDecoration(int horizontalSpaceWidth)
 			{
-				this.horizontalSpaceHeight = horizontalSpaceHeight;
+				this.horizontalSpaceWidth = horizontalSpaceWidth;
 			}
 
 			public override void GetItemOffsets(Android.Graphics.Rect outRect, View view, RecyclerView parent, RecyclerView.State state)
 			{
-				outRect.Right = horizontalSpaceHeight;
+				outRect.Right = horizontalSpaceWidth;
 			}
 		}
 
