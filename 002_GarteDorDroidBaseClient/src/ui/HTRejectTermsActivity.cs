@@ -12,7 +12,7 @@ namespace GarteDor.Droid.BaseClient.ui
         /// ClearTop returns to an existing terms-of-use activity in the task, removing screens
         /// above it, instead of stacking a new copy.
         /// </summary>
-        protected override void OnBackToTermOnUseActivity()
+        protected override void OnBackToTermOfUseActivity()
         {
             Intent intent = new Intent(this, typeof(ui.HTTermOfUseActivity));
             intent.AddFlags(ActivityFlags.ClearTop);

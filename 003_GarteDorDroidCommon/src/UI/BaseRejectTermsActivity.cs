@@ -8,14 +8,14 @@ namespace GarteDor.Droid.Common.UI
 	/// </summary>
 	public abstract class BaseRejectTermsActivity : BaseActivity
 	{
-		protected abstract void OnBackToTermOnUseActivity();
+		protected abstract void OnBackToTermOfUseActivity();
 
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);
 			SetContentView(Resource.Layout.activity_reject_terms);
 
-			FindViewById(Resource.Id.btn).Click += (sender, e) => OnBackToTermOnUseActivity();
+			FindViewById(Resource.Id.btn).Click += (sender, e) => OnBackToTermOfUseActivity();
 		}
 	}
 }
