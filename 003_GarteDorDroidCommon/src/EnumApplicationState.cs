@@ -9,7 +9,7 @@ namespace GarteDor.Droid.Common
 		Ok = 0,
 		NewVersionOptional = 1,
 		NewVersionRequire = 2,
-		NotRegistred = 100,
+		NotRegistered = 100,
 		Error = -1
 	}
 }

@@ -78,7 +78,7 @@ namespace GarteDor.Droid.BaseClient.ui
 			switch (p_status)
 			{
 				// A server that no longer recognises the app is treated as an invalid session.
-				case (int)EnumApplicationState.NotRegistred:
+				case (int)EnumApplicationState.NotRegistered:
 					{
 						var l_error = this.Resources.GetString(Resource.String.err_invalid_session);
 						Common.MainModule.ProcessInvalidSession(this, l_error);

@@ -43,7 +43,7 @@ namespace GarteDor.Droid.Common.Services
             switch (check.Status)
             {
                 case EnumCheckApplicationStatus.InvalidSession:
-                    broadcastCheck(EnumApplicationState.NotRegistred, check.Message);
+                    broadcastCheck(EnumApplicationState.NotRegistered, check.Message);
                     return;
                 case EnumCheckApplicationStatus.MustAppUpgrade:
                     broadcastCheck(EnumApplicationState.NewVersionRequire, check.Message);
